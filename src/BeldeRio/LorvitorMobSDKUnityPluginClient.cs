@@ -1,0 +1,55 @@
+using System;
+using UnityEngine;
+using BeldeRio.Android;
+namespace BeldeRio
+{
+	public delegate void LorvitorEvent();
+	public delegate void LorvitorEventAndValue(Event  e);
+	public delegate void LorvitorEventArray(CYNOTRA[] aiads ,Event e);
+	public delegate void LorvitorEventFail(System.String s);
+	public delegate void LorvitorEventStart(System.String username);
+	public class LorvitorMobSDKUnityPluginClient 
+	{
+		private static LorvitorMobSDKUnityPluginClient instance;
+
+		public LorvitorMobSDKUnityPluginClient ()
+		{
+		}
+		/// <summary>
+		/// Creates the instance on first call and returns the same one afterwards.
+		/// </summary>
+		public static LorvitorMobSDKUnityPluginClient GetLorvitorMobSDKUnityPluginClient(){
+			if(instance == null)
+			{
+				instance = new LorvitorMobSDKUnityPluginClient ();
+			}
+			return instance;
+		}
+
+		/// <summary>
+		/// This class keeps nothing itself; each method passes straight to the plugin's own
+		/// instance.
+		/// </summary>
+		public void SetDebug(bool debug)
+		{
+			LorvitorMobSDKUnityPlugin.GetInstance ().SetDebug (debug);
+		}
+		public void Init(String apiToken , String appKey)
+		{
+			LorvitorMobSDKUnityPlugin.GetInstance ().Init (apiToken, appKey);
+		}
+		public int GetHeight()
+		{
+			return LorvitorMobSDKUnityPlugin.GetInstance ().GetHeight();
+		}
+
+		public int GetWidth()
+		{
+			return LorvitorMobSDKUnityPlugin.GetInstance ().GetWidth();
+		}
+		public int GetCalcuHeight()
+		{
+			return LorvitorMobSDKUnityPlugin.GetInstance ().GetCalcuHeight();
+		}
+	}
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// Post-processing color grading through a lookup texture, blended by amount.
+/// </summary>
+[ExecuteInEditMode]
+[AddComponentMenu("Colorful/Lookup Filter (Color Grading)")]
+public class CC_LookupFilter : CC_Base
+{
+	public Texture lookupTexture;
+
+	[Range(0f, 1f)]
+	public float amount = 1.0f;
+
+	protected virtual void OnRenderImage(RenderTexture source, RenderTexture destination)
+	{
+        // With no lookup texture assigned, the frame passes through unchanged.
+        if (lookupTexture == null) { Graphics.Blit(source, destination); return; }
+
+		material.SetTexture("_LookupTex", lookupTexture);
+		material.SetFloat("_Amount", amount); 
+        // Shader pass 1 is used in linear color space and pass 0 in gamma.
+        Graphics.Blit(source, destination, material, IsLinear() ? 1 : 0);
+	}
+}

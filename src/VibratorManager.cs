@@ -1,0 +1,34 @@
+using UnityEngine;
+
+/// <summary>
+/// 振动管理类
+/// 振动功能
+/// </summary>
+public class VibratorManager : SingleClass<VibratorManager>
+{
+    //振动的状态
+    private string PP_VIBRATOR__STATE = "ppVibratorState";
+
+    public bool vibratorState
+    {
+        get
+        {
+            // Defaults to on when nothing was saved; any stored value other than 1 means off.
+            return PlayerPrefs.GetInt(PP_VIBRATOR__STATE, 1).Equals(1);
+        }
+        set
+        {
+            int state = value ? (1) : (0);
+            PlayerPrefs.SetInt(PP_VIBRATOR__STATE, state);
+        }
+    }
+
+
+    public void playVibrator()
+    {
+        if (vibratorState)
+        {
+            NativeConnect.Connect.vibrate("30");
+        }
+    }
+}

@@ -45,7 +45,7 @@ public class WCongratulations : GameWindow
     {
         // Dispatches the switch request, then closes through the Later path, which also plays the
         // click sound.
-        Framework.EventDispatcher.Manage.Dispatch(EventKey.WantToSwitchTheSkin, skinId);
+        EventDispatcher.Manage.Dispatch(EventKey.WantToSwitchTheSkin, skinId);
         btnCallBack_Later();
     }
 

@@ -1,4 +1,3 @@
-using Framework;
 using UnityEngine;
 using UnityEngine.Events;
 using DG.Tweening;
@@ -51,7 +50,7 @@ public class WSettlement : GameWindow
         }
         else
         {
-            Framework.EventDispatcher.Manage.Dispatch(EventKey.Tooltip, 20);
+            EventDispatcher.Manage.Dispatch(EventKey.Tooltip, 20);
             playAdsCallBack_Reward(string.Empty);
         }
     }

@@ -3,6 +3,9 @@ using BeldeRio;
 using UnityEngine.UI;
 
 namespace BeldeRio {
+    public delegate void LorvitorBannerEventNone();
+    public delegate void LorvitorBannerEventIntAndString(int n, string s);
+    public delegate void LorvitorBannerEventCynotra(CynotraBanner banner);
     public class LorvitorBannerPosition {
         public static int BANNER_POSITION_TOP_CENTER = 1;
         public static int BANNER_POSITION_BOTTOM_CENTER = 2;

@@ -3,9 +3,9 @@ using UnityEngine;
 using BeldeRio.Android;
 namespace BeldeRio
 {
-	public delegate void LorvitorEvent();
-	public delegate void LorvitorEventAndValue(Event  e);
-	public delegate void LorvitorEventArray(CYNOTRA[] aiads ,Event e);
+	public delegate void LorvitorEventNone();
+	public delegate void LorvitorEventAndValue(LorvitorEvent  e);
+	public delegate void LorvitorEventArray(AdBase[] aiads ,LorvitorEvent e);
 	public delegate void LorvitorEventFail(System.String s);
 	public delegate void LorvitorEventStart(System.String username);
 	public class LorvitorMobSDKUnityPluginClient 

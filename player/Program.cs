@@ -134,6 +134,7 @@ public static class Program
         if (text != null) sb.Append(" text=\"").Append(text.text.Replace("\n", "\\n")).Append('"');
         Image image = go.GetComponent<Image>();
         if (image != null) sb.Append(" image=").Append(image.sprite ? image.sprite.name : "none");
+        if (image != null && image.color.a < 1f) sb.Append(" alpha=").Append(image.color.a.ToString("0.##", CultureInfo.InvariantCulture));
         SpriteRenderer sr = go.GetComponent<SpriteRenderer>();
         if (sr != null) sb.Append(" sprite=").Append(sr.sprite ? sr.sprite.name : "none");
         MeshRenderer mr = go.GetComponent<MeshRenderer>();

@@ -200,6 +200,10 @@ public class GameManage : SingletonManage <GameManage>{
 	}
 	
 	private void Update () {
+		// The Escape key, Android's back button, asks whether to quit.
+		if (Input.GetKeyDown (KeyCode.Escape)) {
+			OnClickEscape ();
+		}
 		if (currentGame.Equals (GameState.Hall)) {
 			// In the hall, a tap anywhere that is not on UI starts play.
 			if(Input.GetMouseButtonDown(0)){

@@ -153,9 +153,9 @@ public class Map : GameObjectItem
                 nodeIndex += 1;
                 break;
         }
-        // Walking stops off the grid, at an impassable node, or after a Pause node, which is added
-        // but ends the path.
-        if (nodeIndex >= 0 && nodeIndex < nodeList.Count)
+        // Walking stops off the grid (a step left or right must stay in its row), at an impassable
+        // node, or after a Pause node, which is added but ends the path.
+        if (nodeIndex >= 0 && nodeIndex < nodeList.Count && (nodeIndex / xLength == currentIndex / xLength || nodeIndex % xLength == currentIndex % xLength))
         {
             Node node = nodeList[nodeIndex];
             if (isCanThroughNode(node, touchDir))

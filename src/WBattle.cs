@@ -40,6 +40,9 @@ public class WBattle : MonoBehaviour
         Button btn_setting = transform.Find("Setting").GetComponent<Button>();
         btn_setting.onClick.AddListener(btnCallBack_Setting);
 
+        Button btn_home = transform.Find("Home").GetComponent<Button>();
+        btn_home.onClick.AddListener(showHall);
+
         //设置当前关卡拥有的节点数目
         SingleClass<EventDispatcher>.Manage.AddListener<int>(EventKey.RefreshLevelNodeNumber, resetDotCount);
 

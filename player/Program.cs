@@ -26,7 +26,11 @@ public static class Program
             line = line.Trim();
             if (line.Length == 0) continue;
             Console.WriteLine("> " + line);
-            if (line == "quit") break;
+            if (line == "quit")
+            {
+                Player.Quit();
+                break;
+            }
             try
             {
                 Run(line.Split(' '), line);
@@ -36,7 +40,8 @@ public static class Program
                 Console.WriteLine("player: " + e.Message);
             }
         }
-        Player.Quit();
+        // Application.Quit was called: OnApplicationQuit runs. The end of input ends the process as it is.
+        if (Player.quitting) Player.Quit();
         return 0;
     }
 
@@ -81,7 +86,7 @@ public static class Program
                 Player.Step();
                 break;
             case "show":
-                if (words.Length > 1) Show(Target(line), words[1]);
+                if (words.Length > 1) Show(Target(line), line.Substring(5).Trim());
                 else foreach (GameObject root in Player.roots) Show(root, root.name);
                 break;
             default:
@@ -110,7 +115,7 @@ public static class Program
         throw new ArgumentException("no direction " + word);
     }
 
-    /// <summary>Pointer down over the object, moved to the end point within one frame if it differs, then up.</summary>
+    /// <summary>Pointer down over the object, moved to the end point within one frame if it differs, then up; one more frame lets what it opened start.</summary>
     static void Press(GameObject over, Vector2 from, Vector2 to)
     {
         Player.Pointer(from, true, over);
@@ -123,6 +128,7 @@ public static class Program
         Player.Pointer(to, false, over);
         Player.Step();
         Player.Pointer(to, false, null);
+        Player.Step();
     }
 
     /// <summary>The active objects under go, one a line, with texts, sprites, materials and positions.</summary>
@@ -131,7 +137,7 @@ public static class Program
         if (!go.activeInHierarchy) return;
         StringBuilder sb = new StringBuilder(path);
         Text text = go.GetComponent<Text>();
-        if (text != null) sb.Append(" text=\"").Append(text.text.Replace("\n", "\\n")).Append('"');
+        if (text != null) sb.Append(" text=\"").Append(text.text.Replace("\n", "\\n")).Append('"').Append(text.font ? " font=" + text.font.name : "");
         Image image = go.GetComponent<Image>();
         if (image != null) sb.Append(" image=").Append(image.sprite ? image.sprite.name : "none");
         if (image != null && image.color.a < 1f) sb.Append(" alpha=").Append(image.color.a.ToString("0.##", CultureInfo.InvariantCulture));
@@ -139,6 +145,8 @@ public static class Program
         if (sr != null) sb.Append(" sprite=").Append(sr.sprite ? sr.sprite.name : "none");
         MeshRenderer mr = go.GetComponent<MeshRenderer>();
         if (mr != null) sb.Append(" material=").Append(mr.material ? mr.material.name : "none");
+        Camera cam = go.GetComponent<Camera>();
+        if (cam != null) sb.Append(" fov=").Append(cam.fieldOfView.ToString("0.#", CultureInfo.InvariantCulture)).Append(" near=").Append(cam.near);
         sb.Append(" pos=").Append(go.transform.position);
         Console.WriteLine(sb.ToString());
         for (int i = 0; i < go.transform.childCount; i++)

@@ -84,7 +84,7 @@ public class PlayTests
     {
         using (PlayerProcess player = new PlayerProcess())
         {
-            string output = player.Run(Level1 + "click " + Window + "WSettlement(Clone)/VideoBtn;wait 3;show DQGame/GameCanvas", env: "ADS_NO_FILL");
+            string output = player.Run(Level1 + "click " + Window + "WSettlement(Clone)/VideoBtn;wait 3;show DQGame/GameCanvas;quit", env: "ADS_NO_FILL");
             Assert.Contains("Tooltip(Clone)/Panel/Frame/Content text=\"Video not available, please try later.\"", output);
             Assert.Equal("100", Gold(output));
             Assert.Contains("HallUI/Middle/Level text=\"LEVEL 2\"", output);

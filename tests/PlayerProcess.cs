@@ -32,6 +32,17 @@ public sealed class PlayerProcess : IDisposable
         }
     }
 
+    /// <summary>The saved data, as PlayerPrefs keeps it.</summary>
+    public string saved
+    {
+        get { return File.ReadAllText(Path.Combine(dataPath, "PlayerPrefs.json")); }
+        set
+        {
+            Directory.CreateDirectory(dataPath);
+            File.WriteAllText(Path.Combine(dataPath, "PlayerPrefs.json"), value);
+        }
+    }
+
     public void Dispose()
     {
         if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);

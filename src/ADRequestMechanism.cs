@@ -44,9 +44,10 @@ public class ADRequestMechanism : MonoBehaviour
     private IEnumerator awaitBanner()
     {
         yield return new WaitForSeconds(bannerWaitingTime);
-        AdMgr.Instance.RequestBanner();
-        // Example: fail, wait 3 s, request; fail again, wait 120 s, and so on.
+        // Example: fail, wait 3 s, request; fail again, wait 120 s, and so on. The wait is raised
+        // before the request, since its answer may come at once.
         bannerWaitingTime = bannerWaitingTime_Max;
+        AdMgr.Instance.RequestBanner();
     }
 
     public void onIntersLoadFailed()
@@ -64,9 +65,9 @@ public class ADRequestMechanism : MonoBehaviour
     private IEnumerator awaitInters()
     {
         yield return new WaitForSeconds(intersTimeout);
-        AdMgr.Instance.RequestInterstitial();
         // Same 5 s then 120 s pattern as the banner, with the values written inline.
         intersTimeout = 120;
+        AdMgr.Instance.RequestInterstitial();
     }
 
     public void onVideoLoadFailed()
@@ -84,8 +85,8 @@ public class ADRequestMechanism : MonoBehaviour
     private IEnumerator awaitVideo()
     {
         yield return new WaitForSeconds(videoTimeout);
-        AdMgr.Instance.RequestRewardBasedVideo();
         videoTimeout = 120;
+        AdMgr.Instance.RequestRewardBasedVideo();
     }
 
     public void invokeVideoCallBack(bool isSucceed)

@@ -14,7 +14,11 @@ public class LorvitorBannerView {
     private ILorvitorBannerAd client = null;
 
     public LorvitorBannerView(string adUnitID, AdSize size, int x, int y) {
+#if UNITY_IOS
+        client = new BeldeRio.iOS.BannerView(adUnitID,size,x,y);
+#else
         client = new BeldeRio.Android.BannerView(adUnitID,size,x,y);
+#endif
 
         if (client != null) {
         client.OnAdClick += () => {

@@ -36,7 +36,11 @@ namespace BeldeRio
 		{
 			LorvitorInterstitialAd tmpInterstitialAd = new LorvitorInterstitialAd ();
 
+#if UNITY_IOS
+			tmpInterstitialAd.client =  BeldeRio.iOS.InterstitialAd.GetInterstitial();
+#else
 			tmpInterstitialAd.client =  BeldeRio.Android.InterstitialAd.GetInterstitial();
+#endif
 			if (tmpInterstitialAd.client != null) {
 				// Handlers read the wrapper's event when the callback fires, so subscribers added
 				// after this returns still get it. The null check skips raising an event with no

@@ -32,11 +32,19 @@ namespace BeldeRio
 		/// </summary>
 		public void SetDebug(bool debug)
 		{
+#if UNITY_IOS
+			BeldeRio.iOS.LorvitorMobSDKUnityPlugin.GetInstance ().SetDebug (debug);
+#else
 			LorvitorMobSDKUnityPlugin.GetInstance ().SetDebug (debug);
+#endif
 		}
 		public void Init(String apiToken , String appKey)
 		{
+#if UNITY_IOS
+			BeldeRio.iOS.LorvitorMobSDKUnityPlugin.GetInstance ().Init (apiToken, appKey);
+#else
 			LorvitorMobSDKUnityPlugin.GetInstance ().Init (apiToken, appKey);
+#endif
 		}
 		public int GetHeight()
 		{

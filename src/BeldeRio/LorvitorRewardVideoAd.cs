@@ -37,7 +37,11 @@ namespace BeldeRio
    		public static LorvitorRewardVideoAd GetLorvitorRewardVideoAd()
    		{
    			LorvitorRewardVideoAd tmpRewardVideo = new LorvitorRewardVideoAd ();
+#if UNITY_IOS
+   			tmpRewardVideo.client = BeldeRio.iOS.RewardVideoAd.GetRewardVideo();
+#else
    			tmpRewardVideo.client = BeldeRio.Android.RewardVideoAd.GetRewardVideo();
+#endif
    			if (tmpRewardVideo.client != null) {
    				// Each handler looks up the wrapper's event when fired, so late subscribers are
    				// reached. It skips the event when nobody has subscribed, since raising an empty

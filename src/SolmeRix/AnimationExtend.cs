@@ -37,8 +37,8 @@ namespace SolmeRix
                 {
 
                     _shadeGo = new GameObject("WindowShade");
-                    // Requires OSGame/GameCanvas to exist when the shade is first created.
-                    Transform canvasTransform = GameObject.Find("OSGame/GameCanvas").transform;
+                    // Requires DQGame/GameCanvas to exist when the shade is first created.
+                    Transform canvasTransform = GameObject.Find("DQGame/GameCanvas").transform;
                     _shadeGo.transform.SetParent(canvasTransform);
                     Image image = _shadeGo.AddComponent<Image>();
                     // Fully transparent, but as an Image it still catches raycasts and so blocks

@@ -444,7 +444,7 @@ namespace UnityEngine
                 bool own = t.Assembly == stubs;
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized || f.IsInitOnly || !Serializable(f.FieldType)) continue;
+                    if (f.IsDefined(typeof(NonSerializedAttribute)) || f.IsInitOnly || !Serializable(f.FieldType)) continue;
                     if (!own && !f.IsPublic && !f.IsDefined(typeof(SerializeField))) continue;
                     f.SetValue(dst, Remap(f.GetValue(src), map));
                 }

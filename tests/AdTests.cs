@@ -5,9 +5,8 @@ using Xunit;
 public class AdTests
 {
     const string Window = "DQGame/GameCanvas/GameWindow/";
-    const string Level1 = "tap;swipe right;wait 1;swipe down;wait 1;swipe left;wait 3;swipe right;wait 1;swipe right;wait 1;swipe up;wait 4;";
-    const string Level2 = "tap;swipe right;wait 1;swipe down;wait 1;swipe up;wait 1;swipe left;wait 1;swipe right;wait 3;"
-        + "swipe right;wait 1;swipe down;wait 1;swipe right;wait 1;swipe down;wait 1;swipe up;wait 4;";
+    const string Level1 = PlayTests.Level1;
+    const string Level2 = PlayTests.Level2;
 
     static int Count(string output, string text) => Regex.Matches(output, Regex.Escape(text)).Count;
 

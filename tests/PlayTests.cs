@@ -4,8 +4,11 @@ using Xunit;
 /// <summary>The jobs of play, through the player: map 1 is solved by right, down, left; the boss map 2 by right, right, up.</summary>
 public class PlayTests
 {
-    const string Map1 = "tap;swipe right;wait 1;swipe down;wait 1;swipe left;wait 3;";
-    const string Level1 = Map1 + "swipe right;wait 1;swipe right;wait 1;swipe up;wait 4;";
+    public const string Map1 = "tap;swipe right;wait 1;swipe down;wait 1;swipe left;wait 3;";
+    public const string Level1 = Map1 + "swipe right;wait 1;swipe right;wait 1;swipe up;wait 4;";
+    /// <summary>Map 3 (right, down, up, left, right), then the boss map 4 (right, down, right, down, up).</summary>
+    public const string Level2 = "tap;swipe right;wait 1;swipe down;wait 1;swipe up;wait 1;swipe left;wait 1;swipe right;wait 3;"
+        + "swipe right;wait 1;swipe down;wait 1;swipe right;wait 1;swipe down;wait 1;swipe up;wait 4;";
     const string Window = "DQGame/GameCanvas/GameWindow/";
 
     static string Gold(string output) => Regex.Matches(output, "Gold/Text text=\"(\\d+)\"")[^1].Groups[1].Value;
@@ -89,9 +92,7 @@ public class PlayTests
             Assert.Equal("100", Gold(output));
             Assert.Contains("HallUI/Middle/Level text=\"LEVEL 2\"", output);
 
-            // Level 2: map 3 (right, down, up, left, right), then the boss map 4 (right, down, right, down, up).
-            output = player.Run("tap;swipe right;wait 1;swipe down;wait 1;swipe up;wait 1;swipe left;wait 1;swipe right;wait 3;"
-                + "swipe right;wait 1;swipe down;wait 1;swipe right;wait 1;swipe down;wait 1;swipe up;wait 4;click " + Window + "WSettlement(Clone)/SkipBtn;wait 3;show DQGame/GameCanvas");
+            output = player.Run(Level2 + "click " + Window + "WSettlement(Clone)/SkipBtn;wait 3;show DQGame/GameCanvas");
             Assert.Equal("200", Gold(output));
         }
     }

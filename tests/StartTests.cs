@@ -26,8 +26,7 @@ public class StartTests
         using (PlayerProcess player = new PlayerProcess())
         {
             // Level 1: map 1 (right, down, left), then the boss map 2 (right, right, up), then the settlement's Continue.
-            player.Run("tap;swipe right;wait 1;swipe down;wait 1;swipe left;wait 3;swipe right;wait 1;swipe right;wait 1;swipe up;wait 4;"
-                + "click DQGame/GameCanvas/GameWindow/WSettlement(Clone)/SkipBtn;wait 3;quit");
+            player.Run(PlayTests.Level1 + "click DQGame/GameCanvas/GameWindow/WSettlement(Clone)/SkipBtn;wait 3;quit");
             string output = player.Run("wait 1;show DQGame/GameCanvas;quit");
             Assert.Contains("HallUI/Middle/Level text=\"LEVEL 2\"", output);
             Assert.Contains("GoldManager(Clone)/Gold/Text text=\"100\"", output);

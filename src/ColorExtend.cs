@@ -26,6 +26,7 @@ using System.Collections.Generic;
         /// <summary>
         /// Picks a colour number from 1 to 8, dropping the two that each background excludes;
         /// background 0 or 5 leaves 2, 3, 4, 5, 6, 8, and an unlisted background keeps all eight.
+        /// The colour returned last time is left out too, so no two calls in a row repeat it.
         /// </summary>
         public int getNodeReplaceColor(int background)
         {
@@ -61,8 +62,8 @@ using System.Collections.Generic;
             colorList.Remove(lastColorIndex);
         }
 
-        lastColorIndex = Random.Range(0, colorList.Count);
-        return colorList[lastColorIndex];
+        lastColorIndex = colorList[Random.Range(0, colorList.Count)];
+        return lastColorIndex;
          
         }
 

@@ -32,6 +32,8 @@ public class GoldManager : SingletonManage<GoldManager> {
 		goldStartNum = goldNum;
 		SingleClass<UserData>.Manage.onGoldChange (difference);
 		int dValue = (int)(goldNum - goldStartNum);
+		// A count still running is stopped, so two never raise the shown value together.
+		StopAllCoroutines ();
 		StartCoroutine (doGradient (dValue));
 	}
 

@@ -140,7 +140,12 @@ public class Node : GameObjectItem
     /// <summary> 回收 </summary>
     public override void fallingLeaves()
     {
-        // Restores material 0 and the top image so the node is clean for its next use.
+        // Restores material 0 and the top image so the node is clean for its next use; a ball
+        // never passed goes back to its pool here.
+        if (nodeData.type != NodeType.Barrier && isPass == false)
+        {
+            ball.fallingLeaves();
+        }
         resetNodeMaterial(0);
         setTopActive(true);
         NodePool.Single.doObjectDie(this);

@@ -166,7 +166,7 @@ public class RoleManager : MonoBehaviour
             se.OnKill(onMovementEnd);
             // A useful move resets the counter to 0; otherwise it rises by one and stops at
             // invalidMaxNum.
-            if (invalidNum < invalidMaxNum)
+            if (isInvalid || invalidNum < invalidMaxNum)
                 invalidNum = isInvalid ? 0 : invalidNum + 1;
         }
         else

@@ -62,6 +62,37 @@ public class PlayRuleTests
     }
 
     [Fact]
+    public void AMapRecycledBeforeItsNodesArePassedSendsTheirBallsBackToThePool()
+    {
+        Map map = MapOf("3:1&0:2:0,1:0:0,2:0:0", 0);
+        List<GameObject> balls = new List<GameObject>();
+        for (int i = 0; i < map.transform.childCount; i++)
+        {
+            Transform node = map.transform.GetChild(i);
+            for (int j = 0; j < node.childCount; j++)
+            {
+                if (node.GetChild(j).GetComponent<Ball>() != null && node.GetChild(j).gameObject.activeSelf) balls.Add(node.GetChild(j).gameObject);
+            }
+        }
+        Assert.Equal(3, balls.Count);
+        map.fallingLeaves();
+        Assert.All(balls, ball => Assert.False(ball.activeSelf));
+    }
+
+    [Fact]
+    public void AMapsNodeColourLeavesOutItsBackgroundsTwoAndTheColourBefore()
+    {
+        int last = 0;
+        for (int i = 0; i < 100; i++)
+        {
+            int color = ColorExtend.Manage.getNodeReplaceColor(1);
+            Assert.NotEqual(last, color);
+            Assert.DoesNotContain(color, new[] { 2, 6 });
+            last = color;
+        }
+    }
+
+    [Fact]
     public void FiveMovesThatPassNoNewNodeOfferTheSkipAndAUsefulMoveBeforeThatStartsTheCountAgain()
     {
         Map map = MapOf("3:1&0:2:0,1:0:0,2:0:0", 0);

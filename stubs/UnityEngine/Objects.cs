@@ -170,6 +170,8 @@ namespace UnityEngine
 
         public void StopCoroutine(string methodName) => Engine.StopCoroutines(r => r.owner == this && r.name == methodName);
 
+        public void StopAllCoroutines() => Engine.StopCoroutines(r => r.owner == this);
+
         public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time);
 
         public static void print(object message) => Debug.Log(message);

@@ -87,6 +87,7 @@ public class AdTests
             Assert.Contains("AdDemo/RewardVideo pos", output.Substring(output.IndexOf("> show AdDemo")));
             Assert.Contains("AdDemo/Main pos", output.Substring(output.IndexOf("> send AdDemo Back")));
             Assert.Contains("[AdNetwork] native loaded YOUR_NATIVE_PLACEMENT_ID template 4 at (240, 660) width 600", output);
+            Assert.Contains("[AdNetwork] native shown YOUR_NATIVE_PLACEMENT_ID ad cynotra-", output);
             Assert.Contains("AdDemo/Native/Panel image", output);
             Assert.Contains("[AdNetwork] native hidden YOUR_NATIVE_PLACEMENT_ID", output);
             string text = output.Substring(output.LastIndexOf("AdDemo/Text text="));

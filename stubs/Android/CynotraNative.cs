@@ -3,8 +3,7 @@ namespace com.valtemex.sdk.export.entity
 {
     public class CynotraNative
     {
-        /// <summary>Set by the network when it serves the ad; the C# side only reads it.</summary>
-        internal string adId;
+        private string adId;
         private string placementId;
         private string title;
         private string desc;
@@ -18,6 +17,7 @@ namespace com.valtemex.sdk.export.entity
         }
 
         public string getAdId() { return adId; }
+        public void setAdId(string value) { adId = value; }
 
         public string getPlacementId() { return placementId; }
         public void setPlacementId(string value) { placementId = value; }

@@ -18,6 +18,8 @@ namespace com.talsator.talsatorunityplugin
         private readonly HashSet<string> shownBanners = new HashSet<string>();
         /// <summary>Native ads on screen, by placement id.</summary>
         private readonly HashSet<string> shownNatives = new HashSet<string>();
+        /// <summary>The ids of the native ads served, by which a shown copy is known.</summary>
+        private readonly HashSet<string> servedNatives = new HashSet<string>();
         /// <summary>Height in dp of the banner loaded last (0 or less: a smart banner).</summary>
         private int bannerHeightDp = DefaultBannerHeightDp;
         private bool debug;
@@ -132,8 +134,9 @@ namespace com.talsator.talsatorunityplugin
             }
             string adId = AdNetwork.NextAdId();
             CynotraNative ad = new CynotraNative();
-            ad.adId = adId;
+            ad.setAdId(adId);
             ad.setPlacementId(id);
+            servedNatives.Add(adId);
             AdNetwork.Log("native loaded " + id + " template " + template + " at (" + x + ", " + y + ") width " + width);
             AdNetwork.Callback(listener, "onRequestFinish", new CynotraEvent(adId, 0, "success"), ad);
         }
@@ -142,14 +145,14 @@ namespace com.talsator.talsatorunityplugin
         public void showNative(AndroidJavaProxy listener, object nativeEntity)
         {
             CynotraNative ad = nativeEntity as CynotraNative;
-            if (ad == null)
+            if (ad == null || !servedNatives.Contains(ad.getAdId()))
             {
-                AdNetwork.Log("native not shown: no ad given");
+                AdNetwork.Log("native not shown: " + (ad == null ? "no ad given" : "unknown ad id " + ad.getAdId()));
                 return;
             }
             string id = ad.getPlacementId();
             shownNatives.Add(id);
-            AdNetwork.Log("native shown " + id);
+            AdNetwork.Log("native shown " + id + " ad " + ad.getAdId());
             AdNetwork.Callback(listener, "onTemplateImpression");
         }
 

@@ -105,8 +105,7 @@ namespace BeldeRio.Android
 				if (curNative != null) {
 					LorvitorAdNativeListenerProxy nativeProxy = new LorvitorAdNativeListenerProxy(this);
 					if (LorvitorMobSDKUnityPlugin.GetInstance() != null) {
-						// The ad data is rebuilt as a new Java object, and that copy leaves out
-						// the ad id.
+						// The ad data is rebuilt as a new Java object, ad id included.
 						LorvitorMobSDKUnityPlugin.GetInstance().ShowNativeAD(nativeProxy, Utils.GetAiaNativeJavaObject(curNative));
 					}
 				}

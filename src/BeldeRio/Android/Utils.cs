@@ -111,13 +111,14 @@ namespace BeldeRio.Android
 		}
 
 		/// <summary>
-		/// Unlike GetCynotraNative, this does not set the ad id on the Java copy.
+		/// Builds the Java copy of a native ad, ad id included, so the native side knows the ad.
 		/// </summary>
 		public static AndroidJavaObject GetAiaNativeJavaObject(CynotraNative native){
 			if (native == null) {
 				return null;
 			}
 			AndroidJavaObject jobj = new AndroidJavaObject(CynotraNative);
+			jobj.Call("setAdId", native.getAdId());
 			jobj.Call("setDesc", native.getDesc());
 			jobj.Call("setRating", native.getRating());
 			jobj.Call("setIconUrl", native.getIconUrl());

@@ -183,6 +183,7 @@ public class BannerView : IDisposable, ILorvitorBannerAd {
 
     public void Dispose() {
         ((GCHandle)client).Free();
+        GC.SuppressFinalize(this);
     }
 
     public void LoadAd() {
@@ -309,6 +310,9 @@ public class InterstitialAd: ILorvitorInterstitialAd, IDisposable {
     }
 
     public static InterstitialAd IntPtrToInterstitial(IntPtr ptr) {
+        if (ptr == IntPtr.Zero) {
+            return null;
+        }
         return ((GCHandle)ptr).Target as InterstitialAd;
     }
 
@@ -319,6 +323,10 @@ public class InterstitialAd: ILorvitorInterstitialAd, IDisposable {
     }
 
     public void CreateInterstitialAdPtr() {
+        // Callbacks reach only the newest object, so the handle of the one before is freed.
+        if (interstitialAdPtr != IntPtr.Zero) {
+            ((GCHandle)interstitialAdPtr).Free();
+        }
         interstitialAdPtr = (IntPtr)GCHandle.Alloc(this);
         SetInterstitialCallBack();
     }
@@ -328,7 +336,10 @@ public class InterstitialAd: ILorvitorInterstitialAd, IDisposable {
     }
 
     public void Dispose() {
-        GCHandle.Alloc(this).Free();
+        if (IntPtrToInterstitial(interstitialAdPtr) == this) {
+            ((GCHandle)interstitialAdPtr).Free();
+            interstitialAdPtr = IntPtr.Zero;
+        }
     }
 
     ~InterstitialAd() {
@@ -545,6 +556,10 @@ public class RewardVideoAd: IDisposable, ILorvitorRewardAd {
     }
 
     public void CreateRewardVideoAdPtr() {
+        // Callbacks reach only the newest object, so the handle of the one before is freed.
+        if (rewardVideoAdPtr != IntPtr.Zero) {
+            ((GCHandle)rewardVideoAdPtr).Free();
+        }
         rewardVideoAdPtr = (IntPtr)GCHandle.Alloc(this);
         SetRewardVideoCallBack();
     }
@@ -554,6 +569,9 @@ public class RewardVideoAd: IDisposable, ILorvitorRewardAd {
     }
 
     public static RewardVideoAd IntPtrToRewardVideo(IntPtr ptr) {
+        if (ptr == IntPtr.Zero) {
+            return null;
+        }
         return ((GCHandle)ptr).Target as RewardVideoAd;
     }
 
@@ -570,7 +588,10 @@ public class RewardVideoAd: IDisposable, ILorvitorRewardAd {
     }
 
     public void DestroyRewardVideoAd() {
-        GCHandle.Alloc(this).Free();
+        if (IntPtrToRewardVideo(rewardVideoAdPtr) == this) {
+            ((GCHandle)rewardVideoAdPtr).Free();
+            rewardVideoAdPtr = IntPtr.Zero;
+        }
     }
 
     public void Dispose() {

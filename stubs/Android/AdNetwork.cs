@@ -29,6 +29,13 @@ namespace com.talsator.talsatorunityplugin
             return Environment.GetEnvironmentVariable("ADS_CLOSE_EARLY") == "1";
         }
 
+        /// <summary>Logs a load that got no ad, then tells the listener through its failure method.</summary>
+        internal static void LoadFailed(AndroidJavaProxy listener, string what, string id, string method)
+        {
+            Log(what + " load failed " + id + ": " + NoFillCode + " " + NoFillMessage);
+            Callback(listener, method, NoFillCode, NoFillMessage);
+        }
+
         /// <summary>A new id for each ad the network serves.</summary>
         internal static string NextAdId()
         {

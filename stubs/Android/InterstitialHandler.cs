@@ -18,8 +18,7 @@ namespace com.talsator.talsatorunityplugin
             if (AdNetwork.NoFill())
             {
                 loaded.Remove(placementId);
-                AdNetwork.Log("interstitial load failed " + placementId + ": " + AdNetwork.NoFillCode + " " + AdNetwork.NoFillMessage);
-                AdNetwork.Callback(listener, "onInterstitialLoadFailed", AdNetwork.NoFillCode, AdNetwork.NoFillMessage);
+                AdNetwork.LoadFailed(listener, "interstitial", placementId, "onInterstitialLoadFailed");
                 return;
             }
             loaded.Add(placementId);

@@ -99,8 +99,7 @@ namespace com.talsator.talsatorunityplugin
             int height = AdNetwork.AskInt(listener, "getSizeHeight");
             if (AdNetwork.NoFill())
             {
-                AdNetwork.Log("banner load failed " + id + ": " + AdNetwork.NoFillCode + " " + AdNetwork.NoFillMessage);
-                AdNetwork.Callback(listener, "onAdError", AdNetwork.NoFillCode, AdNetwork.NoFillMessage);
+                AdNetwork.LoadFailed(listener, "banner", id, "onAdError");
                 return;
             }
             shownBanners.Add(id);
@@ -128,8 +127,7 @@ namespace com.talsator.talsatorunityplugin
             int width = AdNetwork.AskInt(listener, "getSizeWidth");
             if (AdNetwork.NoFill())
             {
-                AdNetwork.Log("native load failed " + id + ": " + AdNetwork.NoFillCode + " " + AdNetwork.NoFillMessage);
-                AdNetwork.Callback(listener, "onTemplateError", AdNetwork.NoFillCode, AdNetwork.NoFillMessage);
+                AdNetwork.LoadFailed(listener, "native", id, "onTemplateError");
                 return;
             }
             string adId = AdNetwork.NextAdId();

@@ -21,8 +21,7 @@ namespace com.talsator.talsatorunityplugin
             if (AdNetwork.NoFill())
             {
                 loaded.Remove(placementId);
-                AdNetwork.Log("reward video load failed " + placementId + ": " + AdNetwork.NoFillCode + " " + AdNetwork.NoFillMessage);
-                AdNetwork.Callback(listener, "onLoadFailed", AdNetwork.NoFillCode, AdNetwork.NoFillMessage);
+                AdNetwork.LoadFailed(listener, "reward video", placementId, "onLoadFailed");
                 return;
             }
             loaded.Add(placementId);

@@ -71,7 +71,8 @@ public class PlayRuleTests
             Transform node = map.transform.GetChild(i);
             for (int j = 0; j < node.childCount; j++)
             {
-                if (node.GetChild(j).GetComponent<Ball>() != null && node.GetChild(j).gameObject.activeSelf) balls.Add(node.GetChild(j).gameObject);
+                GameObject child = node.GetChild(j).gameObject;
+                if (child.GetComponent<Ball>() != null && child.activeSelf) balls.Add(child);
             }
         }
         Assert.Equal(3, balls.Count);

@@ -124,10 +124,10 @@ public class AdDemoIOS : MonoBehaviour
         this.rewardVideoAd.OnLoadFailed += (int n, string s) => {
             Debug.Log ("load reward video faild! ");
             this.AddTextToshow ("load reward video faild! " + s + "\n");
-        };;
-        this.rewardVideoAd.OnLoadSuccess += (CynotraVideo a) => {
+        };
+        this.rewardVideoAd.OnLoadSuccess += (CynotraVideo video) => {
             Debug.Log ("load reward video success!");
-            this.AddTextToshow ("load reward video success! " + a.getPlacementId () + "\n");
+            this.AddTextToshow ("load reward video success! " + video.getPlacementId () + "\n");
         };
         this.rewardVideoAd.OnRewardedVideoStart += () => {
             Debug.Log ("reward video start!");
@@ -192,8 +192,8 @@ public class AdDemoIOS : MonoBehaviour
 	{
         this.AddTextToshow ("LoadInterstitial \n");
         this.interstitialAd = BeldeRio.LorvitorInterstitialAd.GetLorvitorInterstitialAd ();
-        this.interstitialAd.OnInterstitialLoadSuccess += (CynotraInterstitial s) => {
-            this.AddTextToshow ("interstitialAd load success!" + s.getAdId() + " \n");
+        this.interstitialAd.OnInterstitialLoadSuccess += (CynotraInterstitial interstitial) => {
+            this.AddTextToshow ("interstitialAd load success!" + interstitial.getAdId() + " \n");
         };
         this.interstitialAd.OnInterstitialLoadFailed += (int n, string s) => {
             this.AddTextToshow ("interstitialAd load failed!" + n + s + " \n");
@@ -258,8 +258,8 @@ public class AdDemoIOS : MonoBehaviour
         this.bannerView.OnAdError += (int n, string s) => {
             this.AddTextToshow ("Banner Error ! " + s + " \n");
         };
-        this.bannerView.OnAdLoaded  += (CynotraBanner aia) => {
-            this.AddTextToshow ("Banner OnAdLoaded ! " + aia.getPlacementId() + " \n");
+        this.bannerView.OnAdLoaded  += (CynotraBanner banner) => {
+            this.AddTextToshow ("Banner OnAdLoaded ! " + banner.getPlacementId() + " \n");
         };
         this.bannerView.LoadAd ();
 	}
@@ -279,8 +279,8 @@ public class AdDemoIOS : MonoBehaviour
         this.bannerView.OnAdError += (int n, string s) => {
             this.AddTextToshow ("Banner Error ! " + s + " \n");
         };
-        this.bannerView.OnAdLoaded  += (CynotraBanner aia) => {
-            this.AddTextToshow ("Banner OnAdLoaded ! " + aia.getPlacementId() + " \n");
+        this.bannerView.OnAdLoaded  += (CynotraBanner banner) => {
+            this.AddTextToshow ("Banner OnAdLoaded ! " + banner.getPlacementId() + " \n");
         };
         this.bannerView.LoadFixedBannerAd ();
     }
@@ -301,12 +301,12 @@ public class AdDemoIOS : MonoBehaviour
         // This needs a camera tagged MainCamera. Unity's screen y grows upward, so posy measures
         // from the top. A panel at (540, 1200) on a 1920-high screen gives posy 720 and passes
         // 240, 420.
-        Vector3 s = Camera.main.WorldToScreenPoint (this.mPanel.transform.position);
+        Vector3 screenPoint = Camera.main.WorldToScreenPoint (this.mPanel.transform.position);
         AddTextToshow("load native ad  \n");
-        AddTextToshow("" + s.x + " ------" + s.y + " ------" + Screen.width + "----" + Screen.height);
-        float posx = s.x;
-        float posy = Screen.height - s.y;
-        nativeAd = new LorvitorNativeAd(lorvitorNativePlacement, 4, (int)posx - 300, (int)posy - 300, 600);
+        AddTextToshow("" + screenPoint.x + " ------" + screenPoint.y + " ------" + Screen.width + "----" + Screen.height);
+        float posx = screenPoint.x;
+        float posy = Screen.height - screenPoint.y;
+        nativeAd = new LorvitorNativeAd(lorvitorNativePlacement, TalsaTorTemplate.BOTTOM_INSTALL, (int)posx - 300, (int)posy - 300, 600);
         nativeAd.LoadNativeAd();
     }
 

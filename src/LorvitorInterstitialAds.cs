@@ -29,9 +29,9 @@ public class LorvitorInterstitialAds
         interstitialAd.LoadInterstitial(INTERSTITIAL_ID);
     }
 
-    private void HandleOnAdLoaded(CynotraInterstitial s)
+    private void HandleOnAdLoaded(CynotraInterstitial interstitial)
     {
-        Debug.Log("interstitialAd load success!" + s.getAdId());
+        Debug.Log("interstitialAd load success!" + interstitial.getAdId());
         ADRequestMechanism.Instance.resetIntersTime();
     }
 

@@ -25,7 +25,7 @@ public class LorvitorRewardedAds
         rewardVideoAd = LorvitorRewardVideoAd.GetLorvitorRewardVideoAd();
         rewardVideoAd.OnLoadSuccess += HandleRewardBasedVideoLoaded;
         rewardVideoAd.OnLoadFailed += HandleRewardBasedVideoFailedToLoad;
-        rewardVideoAd.OnRewardedVideoStart += HandleRewardBasedVideoStarted; ;
+        rewardVideoAd.OnRewardedVideoStart += HandleRewardBasedVideoStarted;
         rewardVideoAd.OnRewardedVideoPlaying += HandleRewardBasedVideoPlaying;
         rewardVideoAd.OnRewardedVideoClose += HandleRewardBasedVideoClosed;
         rewardVideoAd.OnRewardedVideoRewarded += HandleRewardBasedVideoRewarded;
@@ -35,9 +35,9 @@ public class LorvitorRewardedAds
         rewardVideoAd.LoadRewardVideo(REWARDED_ID);
     }
 
-    private void HandleRewardBasedVideoLoaded(CynotraVideo a)
+    private void HandleRewardBasedVideoLoaded(CynotraVideo video)
     {
-        Debug.Log("load reward video success! " + a.getPlacementId());
+        Debug.Log("load reward video success! " + video.getPlacementId());
         ADRequestMechanism.Instance.resetVideoTime();
     }
 

@@ -36,9 +36,9 @@ public class LorvitorBannerView {
                 OnAdImpression();
             }
         };
-        client.OnAdLoaded += (aia) => {
+        client.OnAdLoaded += (banner) => {
             if (OnAdLoaded != null) {
-                OnAdLoaded(aia);
+                OnAdLoaded(banner);
             }
         };
         }
@@ -63,9 +63,9 @@ public class LorvitorBannerView {
                 OnAdImpression();
             }
         };
-        client.OnAdLoaded += (aia) => {
+        client.OnAdLoaded += (banner) => {
             if (OnAdLoaded != null) {
-                OnAdLoaded(aia);
+                OnAdLoaded(banner);
             }
         };
         }

@@ -5,7 +5,7 @@ namespace BeldeRio
 {
 	public delegate void LorvitorInterstitialEventTwo(int n, string s);
 	public delegate void LorvitorInterstitialEventNone();
-	public delegate void LorvitorInterstitialEventOne(CynotraInterstitial aia);
+	public delegate void LorvitorInterstitialEventOne(CynotraInterstitial interstitial);
 	/// <summary>
 	/// Forwards the Android interstitial client's callbacks as its own events. Every call does
 	/// nothing when no client was obtained.
@@ -51,10 +51,10 @@ namespace BeldeRio
 						tmpInterstitialAd.OnInterstitialLoadFailed(n,s);	
 					}
 				};
-				tmpInterstitialAd.client.OnInterstitialLoadSuccess += delegate(CynotraInterstitial aia) {
+				tmpInterstitialAd.client.OnInterstitialLoadSuccess += delegate(CynotraInterstitial interstitial) {
 					if(tmpInterstitialAd.OnInterstitialLoadSuccess != null)
 					{
-						tmpInterstitialAd.OnInterstitialLoadSuccess(aia);	
+						tmpInterstitialAd.OnInterstitialLoadSuccess(interstitial);	
 					}
 				};
 				tmpInterstitialAd.client.OnInterstitialClick +=delegate() {

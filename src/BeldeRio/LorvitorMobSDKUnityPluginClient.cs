@@ -5,7 +5,7 @@ namespace BeldeRio
 {
 	public delegate void LorvitorEventNone();
 	public delegate void LorvitorEventAndValue(LorvitorEvent  e);
-	public delegate void LorvitorEventArray(AdBase[] aiads ,LorvitorEvent e);
+	public delegate void LorvitorEventArray(AdBase[] ads ,LorvitorEvent e);
 	public delegate void LorvitorEventFail(System.String s);
 	public delegate void LorvitorEventStart(System.String username);
 	public class LorvitorMobSDKUnityPluginClient 
@@ -55,9 +55,9 @@ namespace BeldeRio
 		{
 			return LorvitorMobSDKUnityPlugin.GetInstance ().GetWidth();
 		}
-		public int GetCalcuHeight()
+		public int GetCalculatedHeight()
 		{
-			return LorvitorMobSDKUnityPlugin.GetInstance ().GetCalcuHeight();
+			return LorvitorMobSDKUnityPlugin.GetInstance ().GetCalculatedHeight();
 		}
 	}
 }

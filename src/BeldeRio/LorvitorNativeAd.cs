@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace BeldeRio
 {
-   public delegate void LorvitorNativeEventandCynotra(LorvitorEvent tmpevent,CynotraNative tmpnative);
+   public delegate void LorvitorNativeEventandCynotra(LorvitorEvent lorvitorEvent,CynotraNative cynotraNative);
    public delegate void LorvitorNativeEventNone();
    public delegate void LorvitorNativeEventIntAndString(int n , string s);
    /// <summary>
@@ -13,11 +13,11 @@ namespace BeldeRio
    public class LorvitorNativeAd 
    {
    		private ILorvitorNative client;
-   		public LorvitorNativeAd(String adUnitID , int tmpType ,int x , int y , int width)
+   		public LorvitorNativeAd(String adUnitID , int templateType ,int x , int y , int width)
    		{
    			// The client is built with new here, so this constructor never leaves it null, unlike
    			// the other wrappers.
-   			client =  new BeldeRio.Android.NativeAd (adUnitID, tmpType , x , y ,width);
+   			client =  new BeldeRio.Android.NativeAd (adUnitID, templateType , x , y ,width);
    			if (client != null) {
    				// Forwarders read the events at callback time, so subscribing after construction
    				// is enough. Events with no subscribers are skipped.
@@ -27,10 +27,10 @@ namespace BeldeRio
    						OnTemplateClick();	
    					}
    				};
-   				client.OnRequestFinish += delegate(LorvitorEvent tmpevent, CynotraNative tmpnative) {
+   				client.OnRequestFinish += delegate(LorvitorEvent lorvitorEvent, CynotraNative cynotraNative) {
    					if(OnRequestFinish != null)
    					{
-   						OnRequestFinish(tmpevent,tmpnative);	
+   						OnRequestFinish(lorvitorEvent,cynotraNative);	
    					}
    				};
    				client.OnTemplateError += delegate(int n, string s) {

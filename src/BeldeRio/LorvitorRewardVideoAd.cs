@@ -52,10 +52,10 @@ namespace BeldeRio
    						tmpRewardVideo.OnLoadFailed(n,s);	
    					}
    				};
-   				tmpRewardVideo.client.OnLoadSuccess += delegate(CynotraVideo aia) {
+   				tmpRewardVideo.client.OnLoadSuccess += delegate(CynotraVideo video) {
    					if(tmpRewardVideo.OnLoadSuccess != null)
    					{
-   						tmpRewardVideo.OnLoadSuccess(aia);	
+   						tmpRewardVideo.OnLoadSuccess(video);	
    					}
    				};
    				tmpRewardVideo.client.OnRewardedVideoClick +=delegate() {

@@ -27,7 +27,7 @@ namespace BeldeRio.Android
 		public event LorvitorInterstitialEventOne OnInterstitialLoadSuccess;
 		
 		/// <summary>
-		/// Never called in the code shown; GetInterstitial sets the field directly.
+		/// Never called; GetInterstitial sets the field directly.
 		/// </summary>
 		private void SetMInterstitialAD(AndroidJavaObject obj){
 			mInterstitialAd = obj;
@@ -38,9 +38,9 @@ namespace BeldeRio.Android
 		/// availability check does nothing or returns false.
 		/// </summary>
 		public static InterstitialAd GetInterstitial(){
-			InterstitialAd mad = new InterstitialAd();
-			mad.mInterstitialAd = LorvitorMobSDKUnityPlugin.GetInstance().GetInterstitialInstance();
-			return mad;
+			InterstitialAd interstitialAd = new InterstitialAd();
+			interstitialAd.mInterstitialAd = LorvitorMobSDKUnityPlugin.GetInstance().GetInterstitialInstance();
+			return interstitialAd;
 		}
 
 		internal void onInterstitialLoadSuccess(CynotraInterstitial interstitial){
@@ -49,10 +49,10 @@ namespace BeldeRio.Android
 			}
 		}
 
-		internal void onInterstitialLoadFailed (int i, string s)
+		internal void onInterstitialLoadFailed (int code, string s)
 		{
 			if (OnInterstitialLoadFailed != null) {
-				OnInterstitialLoadFailed (@i, s);
+				OnInterstitialLoadFailed (code, s);
 			}
 		}
 
@@ -77,10 +77,10 @@ namespace BeldeRio.Android
 			}
 		}
 
-		internal void onInterstitialError (int i, string s)
+		internal void onInterstitialError (int code, string s)
 		{
 			if (OnInterstitialError != null) {
-				OnInterstitialError (@i, s);
+				OnInterstitialError (code, s);
 			}
 		}
 

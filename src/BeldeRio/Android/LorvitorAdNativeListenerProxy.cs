@@ -36,11 +36,11 @@ namespace BeldeRio.Android
 		/// <summary>
 		/// Converts both Java objects only when there is a target to receive them.
 		/// </summary>
-		private void onRequestFinish(AndroidJavaObject mevent,AndroidJavaObject cynotraNative){
+		private void onRequestFinish(AndroidJavaObject javaEvent,AndroidJavaObject javaNative){
 			if (native != null) {
-				LorvitorEvent lorvitorEvent = Utils.GetLorvitorEvent(mevent);
-				CynotraNative cynotraObj = Utils.GetCynotraNative(cynotraNative);
-				native.onRequestFinish(lorvitorEvent, cynotraObj);
+				LorvitorEvent lorvitorEvent = Utils.GetLorvitorEvent(javaEvent);
+				CynotraNative cynotraNative = Utils.GetCynotraNative(javaNative);
+				native.onRequestFinish(lorvitorEvent, cynotraNative);
 			}
 		}
 

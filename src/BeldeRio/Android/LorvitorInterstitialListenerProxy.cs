@@ -21,15 +21,15 @@ namespace BeldeRio.Android
 		/// </summary>
 		internal void onInterstitialLoadSuccess(AndroidJavaObject javaInterstitial){
 			if (ad != null) {
-				CynotraInterstitial aiia = Utils.GetCynotraInterstitial(javaInterstitial);
-				ad.onInterstitialLoadSuccess(aiia);
+				CynotraInterstitial interstitial = Utils.GetCynotraInterstitial(javaInterstitial);
+				ad.onInterstitialLoadSuccess(interstitial);
 			}
 		}
 
-		internal void onInterstitialLoadFailed (int i, String s)
+		internal void onInterstitialLoadFailed (int code, String s)
 		{
 			if (ad != null) {
-				ad.onInterstitialLoadFailed(@i, s);
+				ad.onInterstitialLoadFailed(code, s);
 			}
 		}
 
@@ -54,10 +54,10 @@ namespace BeldeRio.Android
 			}
 		}
 		
-		internal void onInterstitialError (int i, String s)
+		internal void onInterstitialError (int code, String s)
 		{
 			if (ad != null) {
-				ad.onInterstitialError(@i, s);
+				ad.onInterstitialError(code, s);
 			}
 		}
 	}

@@ -81,7 +81,7 @@ namespace BeldeRio.Android
 						
 		}
 
-		public int GetCalcuHeight(){
+		public int GetCalculatedHeight(){
 			if (lorvitorAd == null) {
 				return 0;
 			}
@@ -130,13 +130,13 @@ namespace BeldeRio.Android
 		}
 		
 		//隐藏banner栏
-		public void HideBannerAD(string s){
+		public void HideBannerAD(string id){
 			if (lorvitorAd == null) {
 				return;
 			}
 			// This log message names load even though the call hides the banner.
 			Debug.Log("loadBannerAd ---------------------");
-			lorvitorAd.Call ("hideBannerAd", s);
+			lorvitorAd.Call ("hideBannerAd", id);
 		}
 		
 		public void LoadNativeAD(LorvitorAdNativeListenerProxy nativeProxy){

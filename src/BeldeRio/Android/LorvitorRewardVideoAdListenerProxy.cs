@@ -62,9 +62,9 @@ namespace BeldeRio.Android
 		/// <summary>
 		/// The reward amount arrives as text and is passed on unparsed.
 		/// </summary>
-		private void onRewardedVideoRewarded(String virualAmount){
+		private void onRewardedVideoRewarded(String virtualAmount){
 			if (ad != null) {
-				ad.onRewardedVideoRewarded(virualAmount);
+				ad.onRewardedVideoRewarded(virtualAmount);
 			}
 		}
 

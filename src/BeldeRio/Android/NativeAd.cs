@@ -27,10 +27,10 @@ namespace BeldeRio.Android
 		/// </summary>
 		private CynotraNative curNative;
 
-		public NativeAd (string adUnitID, int tmpType, int x, int y, int width)
+		public NativeAd (string adUnitID, int templateType, int x, int y, int width)
 		{
 			this.adID = adUnitID;
-			this.mType = tmpType;
+			this.mType = templateType;
 			this.mPosX = x;
 			this.mPosY = y;
 			this.mWidth = width;
@@ -83,11 +83,11 @@ namespace BeldeRio.Android
 		/// <summary>
 		/// Stores the result before raising the event so a handler can call ShowNativeAd at once.
 		/// </summary>
-		internal void onRequestFinish(LorvitorEvent mevent, CynotraNative cynotraNative){
-			curEvent = mevent;
+		internal void onRequestFinish(LorvitorEvent lorvitorEvent, CynotraNative cynotraNative){
+			curEvent = lorvitorEvent;
             curNative = cynotraNative;
 			if (OnRequestFinish != null) {
-				OnRequestFinish (mevent, cynotraNative);
+				OnRequestFinish (lorvitorEvent, cynotraNative);
             }
 		}
 
@@ -101,12 +101,12 @@ namespace BeldeRio.Android
 		public void ShowNativeAd () {
 			// Shows only after a finished request with code 0 and a non-null ad; otherwise the
 			// call does nothing.
-			if (curEvent != null && curEvent.getCode() == 0) {
+			if (curEvent != null && curEvent.getCode() == CynotraStatus.STATUS_OK) {
 				if (curNative != null) {
 					LorvitorAdNativeListenerProxy nativeProxy = new LorvitorAdNativeListenerProxy(this);
 					if (LorvitorMobSDKUnityPlugin.GetInstance() != null) {
 						// The ad data is rebuilt as a new Java object, ad id included.
-						LorvitorMobSDKUnityPlugin.GetInstance().ShowNativeAD(nativeProxy, Utils.GetAiaNativeJavaObject(curNative));
+						LorvitorMobSDKUnityPlugin.GetInstance().ShowNativeAD(nativeProxy, Utils.GetCynotraNativeJavaObject(curNative));
 					}
 				}
 			}

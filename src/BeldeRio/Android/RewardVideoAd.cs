@@ -33,9 +33,9 @@ namespace BeldeRio.Android
 		public event LorvitorRewardVideoAdEventIntAndString OnRewardedVideoError;
 
 		/// <summary>
-		/// Never called in the code shown; GetRewardVideo sets the field directly.
+		/// Never called; GetRewardVideo sets the field directly.
 		/// </summary>
-		private void SetMRewaedVideoAD(AndroidJavaObject obj){
+		private void SetMRewardVideoAD(AndroidJavaObject obj){
 			mRewardAd = obj;
 		}
 
@@ -44,11 +44,11 @@ namespace BeldeRio.Android
 		/// native object is missing.
 		/// </summary>
 		public static RewardVideoAd GetRewardVideo(){
-			RewardVideoAd mrad = new RewardVideoAd();
+			RewardVideoAd rewardVideoAd = new RewardVideoAd();
 			if (LorvitorMobSDKUnityPlugin.GetInstance() != null) {
-				mrad.mRewardAd = LorvitorMobSDKUnityPlugin.GetInstance().GetRewardVideoInstance();
+				rewardVideoAd.mRewardAd = LorvitorMobSDKUnityPlugin.GetInstance().GetRewardVideoInstance();
 			}
-			return mrad;
+			return rewardVideoAd;
 		}
 
 		internal void onLoadSuccess(CynotraVideo video){
@@ -96,9 +96,9 @@ namespace BeldeRio.Android
 		/// <summary>
 		/// The amount stays a string as the native side sent it; callers parse it.
 		/// </summary>
-		internal void onRewardedVideoRewarded(string virualAmount){
+		internal void onRewardedVideoRewarded(string virtualAmount){
 			if (OnRewardedVideoRewarded != null) {
-				OnRewardedVideoRewarded (virualAmount);
+				OnRewardedVideoRewarded (virtualAmount);
 			}	
 		}
 		

@@ -25,95 +25,95 @@ namespace BeldeRio.Android
 		/// Copies fields one by one through Java setters; a field added to CynotraVideo must be
 		/// added both here and in GetCynotraVideo.
 		/// </summary>
-		public static AndroidJavaObject GetCynotraVideoJavaObject(CynotraVideo aia){
-			if (aia == null) {
+		public static AndroidJavaObject GetCynotraVideoJavaObject(CynotraVideo video){
+			if (video == null) {
 				return null;
 			}
 			AndroidJavaObject jobj = new AndroidJavaObject(CynotraVideo);
-			jobj.Call("setAdId", aia.getAdId());	
-			jobj.Call("setPlacementId", aia.getPlacementId());	
-			jobj.Call("setLocalCacheUrl", aia.getLocalCacheUrl());	
-			jobj.Call("setTitle", aia.getTitle());	
-			jobj.Call("setIconImg", aia.getIconImg());	
-			jobj.Call("setIconWidth", aia.getIconWidth());	
-			jobj.Call("setIconHeight", aia.getIconHeight());	
-			jobj.Call("setLinkUrl", aia.getLinkUrl());	
-			jobj.Call("setVideoTime", aia.getVideoTime());	
-			jobj.Call("setVideoWidth", aia.getVideoWidth());	
-			jobj.Call("setVideoHeight", aia.getVideoHeight());	
-			jobj.Call("setVideoUrl", aia.getVideoUrl());
+			jobj.Call("setAdId", video.getAdId());	
+			jobj.Call("setPlacementId", video.getPlacementId());	
+			jobj.Call("setLocalCacheUrl", video.getLocalCacheUrl());	
+			jobj.Call("setTitle", video.getTitle());	
+			jobj.Call("setIconImg", video.getIconImg());	
+			jobj.Call("setIconWidth", video.getIconWidth());	
+			jobj.Call("setIconHeight", video.getIconHeight());	
+			jobj.Call("setLinkUrl", video.getLinkUrl());	
+			jobj.Call("setVideoTime", video.getVideoTime());	
+			jobj.Call("setVideoWidth", video.getVideoWidth());	
+			jobj.Call("setVideoHeight", video.getVideoHeight());	
+			jobj.Call("setVideoUrl", video.getVideoUrl());
 			return jobj; 
 		}
 
 		/// <summary>
 		/// Null in gives null out; each getter is a separate call across the Java boundary.
 		/// </summary>
-		public static CynotraVideo GetCynotraVideo(AndroidJavaObject aia){
-			if (aia == null) {
+		public static CynotraVideo GetCynotraVideo(AndroidJavaObject javaVideo){
+			if (javaVideo == null) {
 				return null;
 			}
-			CynotraVideo cynotra =  new CynotraVideo();
-			cynotra.setAdId(aia.Call<string>("getAdId"));
-			cynotra.setPlacementId(aia.Call<string>("getPlacementId"));
-			cynotra.setLocalCacheUrl(aia.Call<string>("getLocalCacheUrl"));
-			cynotra.setTitle(aia.Call<string>("getTitle"));
-			cynotra.setIconImg(aia.Call<string>("getIconImg"));
-			cynotra.setIconWidth(aia.Call<string>("getIconWidth"));
-			cynotra.setIconHeight(aia.Call<string>("getIconHeight"));
-			cynotra.setLinkUrl(aia.Call<string>("getLinkUrl"));
-			cynotra.setVideoTime(aia.Call<string>("getVideoTime"));
-			cynotra.setVideoWidth(aia.Call<string>("getVideoWidth"));
-			cynotra.setVideoHeight(aia.Call<string>("getVideoHeight"));
-			cynotra.setVideoUrl(aia.Call<string>("getVideoUrl"));
-			return cynotra;
+			CynotraVideo video =  new CynotraVideo();
+			video.setAdId(javaVideo.Call<string>("getAdId"));
+			video.setPlacementId(javaVideo.Call<string>("getPlacementId"));
+			video.setLocalCacheUrl(javaVideo.Call<string>("getLocalCacheUrl"));
+			video.setTitle(javaVideo.Call<string>("getTitle"));
+			video.setIconImg(javaVideo.Call<string>("getIconImg"));
+			video.setIconWidth(javaVideo.Call<string>("getIconWidth"));
+			video.setIconHeight(javaVideo.Call<string>("getIconHeight"));
+			video.setLinkUrl(javaVideo.Call<string>("getLinkUrl"));
+			video.setVideoTime(javaVideo.Call<string>("getVideoTime"));
+			video.setVideoWidth(javaVideo.Call<string>("getVideoWidth"));
+			video.setVideoHeight(javaVideo.Call<string>("getVideoHeight"));
+			video.setVideoUrl(javaVideo.Call<string>("getVideoUrl"));
+			return video;
 		}
 
 		/// <summary>
 		/// Only the ad id is copied.
 		/// </summary>
-		public static CynotraInterstitial GetCynotraInterstitial(AndroidJavaObject aia){
-			if (aia == null) {
+		public static CynotraInterstitial GetCynotraInterstitial(AndroidJavaObject javaInterstitial){
+			if (javaInterstitial == null) {
 				return null;
 			}
-			CynotraInterstitial cynotra =  new CynotraInterstitial();
-			cynotra.setAdId(aia.Call<string>("getAdId"));
-			return cynotra;
+			CynotraInterstitial interstitial =  new CynotraInterstitial();
+			interstitial.setAdId(javaInterstitial.Call<string>("getAdId"));
+			return interstitial;
 		}
 
-		public static CynotraBanner GetCynotraBanner(AndroidJavaObject aia){
-			if (aia == null) {
+		public static CynotraBanner GetCynotraBanner(AndroidJavaObject javaBanner){
+			if (javaBanner == null) {
 				return null;
 			}
-			CynotraBanner aiab = new CynotraBanner();
-			aiab.setPlacementId(aia.Call<string>("getPlacementId"));
-			aiab.setAdId(aia.Call<string>("getAdId"));
-			return aiab;
+			CynotraBanner banner = new CynotraBanner();
+			banner.setPlacementId(javaBanner.Call<string>("getPlacementId"));
+			banner.setAdId(javaBanner.Call<string>("getAdId"));
+			return banner;
 		}
 
 		/// <summary>
 		/// The rating comes across as a float and needs a matching Java return type.
 		/// </summary>
-		public static CynotraNative GetCynotraNative(AndroidJavaObject aia){
-			if (aia == null) {
+		public static CynotraNative GetCynotraNative(AndroidJavaObject javaNative){
+			if (javaNative == null) {
 				return null;
 			}
 
-			CynotraNative aian = new CynotraNative();
-			aian.setAdId(aia.Call<string>("getAdId"));
-			aian.setDesc(aia.Call<string>("getDesc"));
-			aian.setIconUrl(aia.Call<string>("getIconUrl"));
-			aian.setLinkUrl(aia.Call<string>("getLinkUrl"));
-			aian.setImageUrl(aia.Call<string>("getImageUrl"));
-			aian.setPlacementId(aia.Call<string>("getPlacementId"));
-			aian.setRating(aia.Call<float>("getRating"));
-			aian.setTitle(aia.Call<string>("getTitle"));
-			return aian;
+			CynotraNative native = new CynotraNative();
+			native.setAdId(javaNative.Call<string>("getAdId"));
+			native.setDesc(javaNative.Call<string>("getDesc"));
+			native.setIconUrl(javaNative.Call<string>("getIconUrl"));
+			native.setLinkUrl(javaNative.Call<string>("getLinkUrl"));
+			native.setImageUrl(javaNative.Call<string>("getImageUrl"));
+			native.setPlacementId(javaNative.Call<string>("getPlacementId"));
+			native.setRating(javaNative.Call<float>("getRating"));
+			native.setTitle(javaNative.Call<string>("getTitle"));
+			return native;
 		}
 
 		/// <summary>
 		/// Builds the Java copy of a native ad, ad id included, so the native side knows the ad.
 		/// </summary>
-		public static AndroidJavaObject GetAiaNativeJavaObject(CynotraNative native){
+		public static AndroidJavaObject GetCynotraNativeJavaObject(CynotraNative native){
 			if (native == null) {
 				return null;
 			}
@@ -132,15 +132,15 @@ namespace BeldeRio.Android
 		/// <summary>
 		/// ShowNativeAd treats code 0 on this event as success.
 		/// </summary>
-		public static LorvitorEvent GetLorvitorEvent(AndroidJavaObject noxevent){
-			if (noxevent == null) {
+		public static LorvitorEvent GetLorvitorEvent(AndroidJavaObject javaEvent){
+			if (javaEvent == null) {
 				return null;
 			}
-			LorvitorEvent mevent = new LorvitorEvent();
-			mevent.setAdId(noxevent.Call<string>("getAdId"));
-			mevent.setCode(noxevent.Call<int>("getCode"));
-			mevent.setMessage(noxevent.Call<string>("getMessage"));
-			return mevent;
+			LorvitorEvent lorvitorEvent = new LorvitorEvent();
+			lorvitorEvent.setAdId(javaEvent.Call<string>("getAdId"));
+			lorvitorEvent.setCode(javaEvent.Call<int>("getCode"));
+			lorvitorEvent.setMessage(javaEvent.Call<string>("getMessage"));
+			return lorvitorEvent;
 		}
 	}
 }

@@ -115,7 +115,7 @@ public class BannerView : IDisposable, ILorvitorBannerAd {
     private static LorvitorOnBannerAdLoaded bannerAdLoadedCallback;
     [MonoPInvokeCallback(typeof(LorvitorOnBannerAdImpression))]
     private static void OnBannerAdImpressionCallBack(IntPtr clientPtr) {
-        BannerView banner = InPtrToBanner(clientPtr);
+        BannerView banner = IntPtrToBanner(clientPtr);
         if (banner != null) {
             if (banner.OnAdImpression != null) {
                 banner.OnAdImpression.Invoke();
@@ -126,7 +126,7 @@ public class BannerView : IDisposable, ILorvitorBannerAd {
     [MonoPInvokeCallback(typeof(LorvitorOnBannerAdClick))]
 
     private static void OnBannerAdClickCallBack(IntPtr clientPtr) {
-        BannerView banner = InPtrToBanner(clientPtr);
+        BannerView banner = IntPtrToBanner(clientPtr);
         if (banner != null) {
             if (banner.OnAdClick != null) {
                 banner.OnAdClick.Invoke();
@@ -137,7 +137,7 @@ public class BannerView : IDisposable, ILorvitorBannerAd {
     [MonoPInvokeCallback(typeof(LorvitorOnBannerAdError))]
 
     private static void OnBannerAdErrorCallBack(IntPtr clientPtr, int n, String s) {
-        BannerView banner = InPtrToBanner(clientPtr);
+        BannerView banner = IntPtrToBanner(clientPtr);
         if (banner != null) {
             if (banner.OnAdError != null) {
                 banner.OnAdError.Invoke(n, s);
@@ -148,21 +148,20 @@ public class BannerView : IDisposable, ILorvitorBannerAd {
     [MonoPInvokeCallback(typeof(LorvitorOnBannerAdLoaded))]
 
     private static void OnBannerAdLoadedCallBack(IntPtr clientPtr, string s) {
-        BannerView banner = InPtrToBanner(clientPtr);
+        BannerView banner = IntPtrToBanner(clientPtr);
         if (banner != null) {
             if (banner.OnAdLoaded != null) {
-                CynotraBanner bbb = new CynotraBanner();
-                bbb.setPlacementId(s);
-                banner.OnAdLoaded.Invoke(bbb);
+                CynotraBanner cynotraBanner = new CynotraBanner();
+                cynotraBanner.setPlacementId(s);
+                banner.OnAdLoaded.Invoke(cynotraBanner);
             }
         }
     }
 
 #endregion
 
-    public static BannerView InPtrToBanner(IntPtr banner) {
-        BannerView banner_view = ((GCHandle) banner).Target as BannerView;
-        return banner_view;
+    public static BannerView IntPtrToBanner(IntPtr banner) {
+        return ((GCHandle) banner).Target as BannerView;
     }
 
     /// <summary>Occurs when the banner ad records an impression.</summary>
@@ -247,9 +246,9 @@ public class InterstitialAd: ILorvitorInterstitialAd, IDisposable {
         InterstitialAd interstitial = InterstitialAd.IntPtrToInterstitial(interstitialAdPtr);
         if (interstitial != null) {
             if (interstitial.OnInterstitialLoadSuccess != null) {
-                CynotraInterstitial aad = new CynotraInterstitial();
-                aad.setAdId(s);
-                interstitial.OnInterstitialLoadSuccess(aad);
+                CynotraInterstitial cynotraInterstitial = new CynotraInterstitial();
+                cynotraInterstitial.setAdId(s);
+                interstitial.OnInterstitialLoadSuccess(cynotraInterstitial);
             }
         }
     }
@@ -438,11 +437,11 @@ public class RewardVideoAd: IDisposable, ILorvitorRewardAd {
 
     [MonoPInvokeCallback(typeof(LorvitorOnLoadFailed))]
     private static void OnLoadFailedCallBack(int n, string s) {
-        RewardVideoAd rentalAd = RewardVideoAd.IntPtrToRewardVideo(rewardVideoAdPtr);
+        RewardVideoAd rewardVideoAd = RewardVideoAd.IntPtrToRewardVideo(rewardVideoAdPtr);
 
-        if (rentalAd != null) {
-            if (rentalAd.OnLoadFailed != null) {
-                rentalAd.OnLoadFailed.Invoke(n, s);
+        if (rewardVideoAd != null) {
+            if (rewardVideoAd.OnLoadFailed != null) {
+                rewardVideoAd.OnLoadFailed.Invoke(n, s);
             }
         }
     }
@@ -450,13 +449,13 @@ public class RewardVideoAd: IDisposable, ILorvitorRewardAd {
     [MonoPInvokeCallback(typeof(LorvitorOnLoadSuccess))]
     private static void OnLoadSuccessCallBack(string s) {
 
-        RewardVideoAd rentalAd = RewardVideoAd.IntPtrToRewardVideo(rewardVideoAdPtr);
+        RewardVideoAd rewardVideoAd = RewardVideoAd.IntPtrToRewardVideo(rewardVideoAdPtr);
 
-        if (rentalAd != null) {
-            if (rentalAd.OnLoadSuccess != null) {
-                CynotraVideo aav = new CynotraVideo	();
-                aav.setPlacementId(s);
-                rentalAd.OnLoadSuccess.Invoke(aav);
+        if (rewardVideoAd != null) {
+            if (rewardVideoAd.OnLoadSuccess != null) {
+                CynotraVideo cynotraVideo = new CynotraVideo	();
+                cynotraVideo.setPlacementId(s);
+                rewardVideoAd.OnLoadSuccess.Invoke(cynotraVideo);
             }
         }
     }
@@ -464,11 +463,11 @@ public class RewardVideoAd: IDisposable, ILorvitorRewardAd {
     [MonoPInvokeCallback(typeof(LorvitorOnRewardedVideoStart))]
     private static void OnRewardedVideoStartCallBack () {
 
-        RewardVideoAd rentalAd = RewardVideoAd.IntPtrToRewardVideo(rewardVideoAdPtr);
+        RewardVideoAd rewardVideoAd = RewardVideoAd.IntPtrToRewardVideo(rewardVideoAdPtr);
 
-        if (rentalAd != null) {
-            if (rentalAd.OnRewardedVideoStart != null) {
-                rentalAd.OnRewardedVideoStart();
+        if (rewardVideoAd != null) {
+            if (rewardVideoAd.OnRewardedVideoStart != null) {
+                rewardVideoAd.OnRewardedVideoStart();
             }
         }
     }
@@ -476,11 +475,11 @@ public class RewardVideoAd: IDisposable, ILorvitorRewardAd {
     [MonoPInvokeCallback(typeof(LorvitorOnRewardedVideoPlaying))]
     private static void OnRewardedVideoPlayingCallBack() {
 
-        RewardVideoAd rentalAd = RewardVideoAd.IntPtrToRewardVideo(rewardVideoAdPtr);
+        RewardVideoAd rewardVideoAd = RewardVideoAd.IntPtrToRewardVideo(rewardVideoAdPtr);
 
-        if (rentalAd != null) {
-            if (rentalAd.OnRewardedVideoPlaying != null) {
-                rentalAd.OnRewardedVideoPlaying();
+        if (rewardVideoAd != null) {
+            if (rewardVideoAd.OnRewardedVideoPlaying != null) {
+                rewardVideoAd.OnRewardedVideoPlaying();
             }
         }
     }
@@ -488,11 +487,11 @@ public class RewardVideoAd: IDisposable, ILorvitorRewardAd {
     [MonoPInvokeCallback(typeof(LorvitorOnRewardedVideoClose))]
     private static void OnRewardedVideoCloseCallBack () {
 
-        RewardVideoAd rentalAd = RewardVideoAd.IntPtrToRewardVideo(rewardVideoAdPtr);
+        RewardVideoAd rewardVideoAd = RewardVideoAd.IntPtrToRewardVideo(rewardVideoAdPtr);
 
-        if (rentalAd != null) {
-            if (rentalAd.OnRewardedVideoClose != null) {
-                rentalAd.OnRewardedVideoClose();
+        if (rewardVideoAd != null) {
+            if (rewardVideoAd.OnRewardedVideoClose != null) {
+                rewardVideoAd.OnRewardedVideoClose();
             }
         }
     }
@@ -500,11 +499,11 @@ public class RewardVideoAd: IDisposable, ILorvitorRewardAd {
     [MonoPInvokeCallback(typeof(LorvitorOnRewardedVideoFinish))]
     private static void OnRewardedVideoFinishCallBack () {
 
-        RewardVideoAd rentalAd = RewardVideoAd.IntPtrToRewardVideo(rewardVideoAdPtr);
+        RewardVideoAd rewardVideoAd = RewardVideoAd.IntPtrToRewardVideo(rewardVideoAdPtr);
 
-        if (rentalAd != null) {
-            if (rentalAd.OnRewardedVideoFinish != null) {
-                rentalAd.OnRewardedVideoFinish();
+        if (rewardVideoAd != null) {
+            if (rewardVideoAd.OnRewardedVideoFinish != null) {
+                rewardVideoAd.OnRewardedVideoFinish();
             }
         }
 
@@ -513,11 +512,11 @@ public class RewardVideoAd: IDisposable, ILorvitorRewardAd {
     [MonoPInvokeCallback(typeof(LorvitorOnRewardedVideoClick))]
     private static void OnRewardedVideoClickCallBack () {
 
-        RewardVideoAd rentalAd = RewardVideoAd.IntPtrToRewardVideo(rewardVideoAdPtr);
+        RewardVideoAd rewardVideoAd = RewardVideoAd.IntPtrToRewardVideo(rewardVideoAdPtr);
 
-        if (rentalAd != null) {
-            if (rentalAd.OnRewardedVideoClick != null) {
-                rentalAd.OnRewardedVideoClick();
+        if (rewardVideoAd != null) {
+            if (rewardVideoAd.OnRewardedVideoClick != null) {
+                rewardVideoAd.OnRewardedVideoClick();
             }
         }
         
@@ -526,11 +525,11 @@ public class RewardVideoAd: IDisposable, ILorvitorRewardAd {
     [MonoPInvokeCallback(typeof(LorvitorOnRewardedVideoRewarded))]
     private static void OnRewardedVideoRewardedCallBack (string virtualAmount) {
 
-        RewardVideoAd rentalAd = RewardVideoAd.IntPtrToRewardVideo(rewardVideoAdPtr);
+        RewardVideoAd rewardVideoAd = RewardVideoAd.IntPtrToRewardVideo(rewardVideoAdPtr);
 
-        if (rentalAd != null) {
-            if (rentalAd.OnRewardedVideoRewarded != null) {
-                rentalAd.OnRewardedVideoRewarded(virtualAmount);
+        if (rewardVideoAd != null) {
+            if (rewardVideoAd.OnRewardedVideoRewarded != null) {
+                rewardVideoAd.OnRewardedVideoRewarded(virtualAmount);
             }
         }
         
@@ -539,11 +538,11 @@ public class RewardVideoAd: IDisposable, ILorvitorRewardAd {
     [MonoPInvokeCallback(typeof(LorvitorOnRewardedVideoError))]
     private static void OnRewardedVideoErrorCallBack (int n, string s) {
 
-        RewardVideoAd rentalAd = RewardVideoAd.IntPtrToRewardVideo(rewardVideoAdPtr);
+        RewardVideoAd rewardVideoAd = RewardVideoAd.IntPtrToRewardVideo(rewardVideoAdPtr);
 
-        if (rentalAd != null) {
-            if (rentalAd.OnRewardedVideoError != null) {
-                rentalAd.OnRewardedVideoError(n, s);
+        if (rewardVideoAd != null) {
+            if (rewardVideoAd.OnRewardedVideoError != null) {
+                rewardVideoAd.OnRewardedVideoError(n, s);
             }
         }
     }
@@ -606,8 +605,7 @@ public class RewardVideoAd: IDisposable, ILorvitorRewardAd {
 internal class Utils {
 
     public static IntPtr DelegateToPtr(Delegate dele) {
-        IntPtr ptr = Marshal.GetFunctionPointerForDelegate(dele);
-        return ptr;
+        return Marshal.GetFunctionPointerForDelegate(dele);
     }
 }
 }

@@ -146,7 +146,7 @@ public static class Program
         MeshRenderer mr = go.GetComponent<MeshRenderer>();
         if (mr != null) sb.Append(" material=").Append(mr.material ? mr.material.name : "none");
         Camera cam = go.GetComponent<Camera>();
-        if (cam != null) sb.Append(" fov=").Append(cam.fieldOfView.ToString("0.#", CultureInfo.InvariantCulture)).Append(" near=").Append(cam.near);
+        if (cam != null) sb.Append(" fov=").Append(cam.fieldOfView.ToString("0.#", CultureInfo.InvariantCulture)).Append(" near=").Append(cam.nearClipPlane);
         sb.Append(" pos=").Append(go.transform.position);
         Console.WriteLine(sb.ToString());
         for (int i = 0; i < go.transform.childCount; i++)

@@ -51,12 +51,12 @@ public class CameraManager : MonoBehaviour
     /// <summary> 返回原来的裁剪距离 </summary>
     public void switchDefaultNear()
     {
-        mainCamera.near = defaultNear;
+        mainCamera.nearClipPlane = defaultNear;
     }
     /// <summary> 启用游戏的裁剪距离 </summary>
     public void switchGameNear()
     {
         // Always uses androidNear, whatever the platform.
-        mainCamera.near = androidNear;
+        mainCamera.nearClipPlane = androidNear;
     }
 }

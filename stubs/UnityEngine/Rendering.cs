@@ -10,7 +10,6 @@ namespace UnityEngine
         public float nearClipPlane = 0.3f;
         [NonSerialized] internal readonly RenderTexture source = new RenderTexture(), destination = new RenderTexture();
 
-        public float near { get { return nearClipPlane; } set { nearClipPlane = value; } }
 
         /// <summary>The first enabled camera on an active object.</summary>
         public static Camera main

@@ -240,8 +240,8 @@ public class GameManage : SingletonManage <GameManage>{
 	/// Unity passes true here when the app is paused, so progress is saved when the app goes to
 	/// background.
 	/// </summary>
-	private void OnApplicationPause(bool focus){
-		if (focus) {
+	private void OnApplicationPause(bool pause){
+		if (pause) {
 			SingleClass<UserData>.Manage.SaveGameConfig ();
 		}
 	}

@@ -22,16 +22,16 @@ using System.Collections.Generic;
             }
         }
 
-        Dictionary<int, GameObject> _prefabsDis = null;
-        private Dictionary<int, GameObject> prefabsDis
+        Dictionary<int, GameObject> _prefabsDic = null;
+        private Dictionary<int, GameObject> prefabsDic
         {
             get
             {
-                if (_prefabsDis == null)
+                if (_prefabsDic == null)
                 {
-                    _prefabsDis = new Dictionary<int, GameObject>();
+                    _prefabsDic = new Dictionary<int, GameObject>();
                 }
-                return _prefabsDis;
+                return _prefabsDic;
             }
         }
 
@@ -72,14 +72,14 @@ using System.Collections.Generic;
         protected GameObject getNewObject(int typeIndex)
         {
             GameObject prefab;
-            if (!prefabsDis.TryGetValue(typeIndex, out prefab))
+            if (!prefabsDic.TryGetValue(typeIndex, out prefab))
             {
                 prefab = onNeedLoadNewPrefab(typeIndex);
-                prefabsDis.Add(typeIndex, prefab);
+                prefabsDic.Add(typeIndex, prefab);
             }
             // Each prefab is loaded once per type and cached; every call still makes a new
             // instance.
-            prefab = UnityEngine.Object.Instantiate(prefabsDis[typeIndex]);
+            prefab = UnityEngine.Object.Instantiate(prefabsDic[typeIndex]);
             return prefab;
         }
 

@@ -167,10 +167,10 @@ public class GoldManager : SingletonManage<GoldManager> {
 			private Vector2 secondEndPoint;
 			private float secondMoveTime;
 			
-			private float moveTime;
+			private float moveSpeed;
 			
 			private Action onMoveEndCallBack;
-			private float totalTime;
+			private float endTime;
 			private GoldState _goldState;
 			private float r=100;
 			private float firstMoveTime=2;
@@ -218,7 +218,7 @@ public class GoldManager : SingletonManage<GoldManager> {
 			public void doMove(Vector2 startPos){
 				// A deadline of both leg times forces the coin to end even if it never reaches its
 				// target.
-				this.totalTime=Time.realtimeSinceStartup+firstMoveTime+secondMoveTime;
+				this.endTime=Time.realtimeSinceStartup+firstMoveTime+secondMoveTime;
 				this.goldRTm.anchoredPosition=startPos;
 				goldState = GoldState.FirstMove;
 			}
@@ -235,9 +235,9 @@ public class GoldManager : SingletonManage<GoldManager> {
 							goldState=GoldState.EndMove;
 						}
 					}else{
-						goldRTm.anchoredPosition=Vector2.MoveTowards(goldRTm.anchoredPosition,targetPos,moveTime*Time.deltaTime);
+						goldRTm.anchoredPosition=Vector2.MoveTowards(goldRTm.anchoredPosition,targetPos,moveSpeed*Time.deltaTime);
 					}
-					if(totalTime<Time.realtimeSinceStartup){
+					if(endTime<Time.realtimeSinceStartup){
 						goldState=GoldState.EndMove;
 					}
 				}
@@ -249,7 +249,7 @@ public class GoldManager : SingletonManage<GoldManager> {
 				distance = Vector2.Distance (startPos, endPos);
 				// Speed is distance times playSpeed, so a longer leg moves faster and each leg
 				// takes about 1/playSpeed seconds.
-				moveTime = distance * playSpeed;
+				moveSpeed = distance * playSpeed;
 			}
 		}
 	}

@@ -20,7 +20,7 @@ public class OnFPS : MonoBehaviour
     /// <summary>
     /// 是否刷新
     /// </summary>
-    public bool isRuning = true;
+    public bool isRunning = true;
 
     GUIStyle labelStyle = new GUIStyle();
 
@@ -33,7 +33,7 @@ public class OnFPS : MonoBehaviour
 
     void Update()
     {
-        if (isRuning)
+        if (isRunning)
         {
             m_FrameCount = m_FrameCount + 1;
             timePassed = timePassed + Time.deltaTime;

@@ -30,7 +30,7 @@ public class ParamaterData : Data
         get {
             if (_sizeX==0)
             {
-                jxParameter();
+                parseParameter();
             }
             return _sizeX;
         }
@@ -41,7 +41,7 @@ public class ParamaterData : Data
         get {
             if (_sizeZ==0)
             {
-                jxParameter();
+                parseParameter();
             }
             return _sizeZ;
         }
@@ -53,7 +53,7 @@ public Dictionary<int, NodeData> nodeDic
     get {
         if (_nodeDic==null)
         {
-            jxParameter();
+            parseParameter();
         }
         return _nodeDic;
     }
@@ -63,7 +63,7 @@ public Dictionary<int, NodeData> nodeDic
     /// Format is "X:Z&amp;index:type:material,...", e.g. "5:6&amp;0:1:2,1:0:3" gives a 5 by 6 grid
     /// with nodes 0 and 1. Missing '&amp;' or ':' parts throw; unparsable numbers become 0.
     /// </summary>
-    private void jxParameter()
+    private void parseParameter()
     {
         string[] split1 = parameter.Split('&');
         string[] size = split1[0].Split(':');
@@ -100,7 +100,7 @@ public Dictionary<int, NodeData> nodeDic
         get {
             if (_isDefaultColor==-1)
             {
-                jxLevelColor();
+                parseLevelColor();
             }
             return _isDefaultColor == 1;
         }
@@ -112,7 +112,7 @@ public Dictionary<int, NodeData> nodeDic
         get {
             if (_defaultColor==-1)
             {
-                jxLevelColor();
+                parseLevelColor();
             }
             return _defaultColor;
         }
@@ -122,7 +122,7 @@ public Dictionary<int, NodeData> nodeDic
     /// Format is "flag:colour", e.g. "1:4" turns the default colour on with colour 4. An empty
     /// levelColor leaves both at -1, so it is checked again on every read.
     /// </summary>
-    private void jxLevelColor()
+    private void parseLevelColor()
     {
         if (!string.IsNullOrEmpty(levelColor))
         {

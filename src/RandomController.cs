@@ -19,9 +19,9 @@ public class RandomController : SingleClass<RandomController>
     {
         // Returns Count distinct values drawn evenly from datas; a value already taken is simply
         // drawn again.
-        System.Random rNws = new System.Random();
+        System.Random random = new System.Random();
         List<int> dataList = new List<int>();
-        if (rNws != null)
+        if (random != null)
         {
             int count = Count;
             // Ends only after Count distinct values are found, so Count must not exceed the number
@@ -29,7 +29,7 @@ public class RandomController : SingleClass<RandomController>
             while (count > 0)
             {
                 
-                int i = datas[rNws.Next(datas.Count)];
+                int i = datas[random.Next(datas.Count)];
                 if (dataList.Contains(i))
                 {
                     continue;
@@ -51,11 +51,11 @@ public class RandomController : SingleClass<RandomController>
     /// </summary>
     public int[] ControllerRandomExtract(int Count, List<int> datas, List<int> weights)
     {
-        System.Random rNws = new System.Random();
+        System.Random random = new System.Random();
         int randomDataCount = datas.Count;
 
         List<int> dicList = new List<int>();
-        if (rNws != null)
+        if (random != null)
         {
             Dictionary<int, int> dataDicRandom = new Dictionary<int, int>(randomDataCount);
 
@@ -63,13 +63,13 @@ public class RandomController : SingleClass<RandomController>
             {
                 // Values in datas must be distinct because they become dictionary keys; weights
                 // must be at least as long as datas.
-                dataDicRandom.Add(datas[i], ((int)(rNws.Next(1000)) * weights[i]));
+                dataDicRandom.Add(datas[i], random.Next(1000) * weights[i]);
             }
             // GetRange below requires Count not to exceed datas.Count.
-            var dataDicRandomSoft = SortByValue(dataDicRandom);
+            var dataDicRandomSorted = SortByValue(dataDicRandom);
             //重数值大的开始取资源
-            var weigthHight = dataDicRandomSoft.GetRange(0, Count);
-            foreach (var item in weigthHight)
+            var weightHigh = dataDicRandomSorted.GetRange(0, Count);
+            foreach (var item in weightHigh)
             {
                 dicList.Add(item.Key);
             }

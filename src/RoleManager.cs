@@ -73,7 +73,7 @@ public class RoleManager : MonoBehaviour
     {
         // motionState blocks new swipes while a jump is in flight; it is cleared here before the
         // path request so a second swipe cannot send a duplicate request.
-        if (SingletonManage<GameManage>.Interface.currentGame == GameState.Room && motionState)
+        if (SingletonManage<GameManage>.Instance.currentGame == GameState.Room && motionState)
         {
             //强制引导的时候，方向不相同则不处理
             if (SingleClass<GuideManager>.Manage.IsGuide)
@@ -88,20 +88,20 @@ public class RoleManager : MonoBehaviour
         }
     }
 
-    void onSwitchTheSkin(int skindId)
+    void onSwitchTheSkin(int skinId)
     {
 
-        if (!skinDic.TryGetValue(skindId, out var temp))
+        if (!skinDic.TryGetValue(skinId, out var sprite))
         {
             // Sprites load once per skin id and are cached in skinDic for later switches.
-            temp = SingleClass<ResourcesManage>.Manage.loadAsset<Sprite>("Skin/", string.Format("{0:d}", skindId));
-            skinDic.Add(skindId, temp);
+            sprite = SingleClass<ResourcesManage>.Manage.loadAsset<Sprite>("Skin/", string.Format("{0:d}", skinId));
+            skinDic.Add(skinId, sprite);
         }
 
-        ShopData shopData= DataManage.Manage.getTable<ShopData>().getData(skindId);
+        ShopData shopData= DataManage.Manage.getTable<ShopData>().getData(skinId);
         explosionEffect  = shopData.explosionEffect;
 
-        modelSr.sprite = temp;
+        modelSr.sprite = sprite;
     }
 
 
@@ -145,7 +145,7 @@ public class RoleManager : MonoBehaviour
     {
         if (pathList.Count > 0)
         {
-            bool isInvalid = false;
+            bool isUseful = false;
             // currentIndex is set to the path's end before the animation plays, so the next
             // request starts from there.
             currentIndex = pathList[pathList.Count - 1].nodeData.index;
@@ -155,7 +155,7 @@ public class RoleManager : MonoBehaviour
                 Node node = pathList[i];
                 // A path that touches any node not yet passed counts as a useful move.
                 if (!node.isPass)
-                    isInvalid = true;
+                    isUseful = true;
                 // Each hop takes 0.05 s, so a 10-node path plays in about half a second.
                 se.Append(transform.DOMove(node.transform.position, 0.05f));
                 se.AppendCallback(() =>
@@ -166,8 +166,8 @@ public class RoleManager : MonoBehaviour
             se.OnKill(onMovementEnd);
             // A useful move resets the counter to 0; otherwise it rises by one and stops at
             // invalidMaxNum.
-            if (isInvalid || invalidNum < invalidMaxNum)
-                invalidNum = isInvalid ? 0 : invalidNum + 1;
+            if (isUseful || invalidNum < invalidMaxNum)
+                invalidNum = isUseful ? 0 : invalidNum + 1;
         }
         else
         {

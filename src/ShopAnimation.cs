@@ -98,9 +98,9 @@ public class ShopAnimation : MonoBehaviour
     /// <summary>
     /// 切换皮肤,并跳到之前的位置
     /// </summary>
-    void switchTheSkin(int tempId)
+    void switchTheSkin(int skinId)
     {
-        resetModelSprite(tempId);
+        resetModelSprite(skinId);
 
         reset();
 
@@ -110,18 +110,18 @@ public class ShopAnimation : MonoBehaviour
 
 
 
-    void resetModelSprite(int tempId)
+    void resetModelSprite(int skinId)
     {
-        if (!skinDic.TryGetValue(tempId, out Sprite temp))
+        if (!skinDic.TryGetValue(skinId, out Sprite sprite))
         {
-            temp = SingleClass<ResourcesManage>.Manage.loadAsset<Sprite>("Skin/", string.Format("{0:d}", tempId));
-            skinDic.Add(tempId, temp);
+            sprite = SingleClass<ResourcesManage>.Manage.loadAsset<Sprite>("Skin/", string.Format("{0:d}", skinId));
+            skinDic.Add(skinId, sprite);
         }
 
         // Indexes the table directly, so an id missing from ShopData throws here.
-        explosionEffect =DataManage.Manage.getTable<ShopData>().table[tempId].explosionEffect;
+        explosionEffect =DataManage.Manage.getTable<ShopData>().table[skinId].explosionEffect;
 
-        modelSr.sprite = temp;
+        modelSr.sprite = sprite;
     }
 
     public class ShopNode : MonoBehaviour

@@ -2,24 +2,24 @@ using UnityEngine;
 
 public abstract class SingletonManage<T> : MonoBehaviour where T : SingletonManage<T>
 {
-    public static T Interface
+    public static T Instance
     {
         get
         {
-            return _interface;
+            return _instance;
         }
     }
 
-    private static T _interface;
+    private static T _instance;
 
     protected void Awake()
     {
-        // Interface is null until an instance wakes, and again after OnDestroy.
-        _interface = this as T;
+        // Instance is null until an instance wakes, and again after OnDestroy.
+        _instance = this as T;
     }
 
     protected void OnDestroy()
     {
-        _interface = null;
+        _instance = null;
     }
 }

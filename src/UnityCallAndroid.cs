@@ -20,12 +20,11 @@ public class UnityCallAndroid
         }
     }
     //获取原生（android）静态变量值
-    public static T GetStaticVariable<T>(string javaClassName, string methodName)
+    public static T GetStaticVariable<T>(string javaClassName, string fieldName)
     {
         using (AndroidJavaClass cls = new AndroidJavaClass(javaClassName))
         {
-            // Here methodName names the static field whose value is read.
-            return cls.GetStatic<T>(methodName);
+            return cls.GetStatic<T>(fieldName);
         }
     }
 }

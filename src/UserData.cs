@@ -153,9 +153,9 @@ public class UserData : SingleClass<UserData>
         }
     }
 
-    void updateMaxScore(int maxSore)
+    void updateMaxScore(int score)
     {
-        maxScore = maxSore;
+        maxScore = score;
     }
     #endregion
 
@@ -177,10 +177,10 @@ public class UserData : SingleClass<UserData>
         }
     }
 
-    void switchTheSkin(int tempId)
+    void switchTheSkin(int skinId)
     {
-        equipSkin = tempId;
-        SingleClass<EventDispatcher>.Manage.Dispatch(EventKey.SwitchTheSkin, tempId);
+        equipSkin = skinId;
+        SingleClass<EventDispatcher>.Manage.Dispatch(EventKey.SwitchTheSkin, skinId);
     }
 
 
@@ -214,22 +214,22 @@ public class UserData : SingleClass<UserData>
         }
     }
     //获取一个皮肤
-    void acquisitionOfNewSkin(int tempId)
+    void acquisitionOfNewSkin(int skinId)
     {
-        if (!containsSkin(tempId))
+        if (!containsSkin(skinId))
         {
-            skins.Add(tempId);
+            skins.Add(skinId);
             // Appends ":id", so owning 1 and then getting 5 stores "1:5".
-            userDataDic[KEY_SKINS] = string.Format("{0:s}:{1:D}", userDataDic[KEY_SKINS], tempId);
+            userDataDic[KEY_SKINS] = string.Format("{0:s}:{1:D}", userDataDic[KEY_SKINS], skinId);
 
-            SingleClass<EventDispatcher>.Manage.Dispatch(EventKey.UnlockTheSkin, tempId);
-            NativeConnect.Connect.postEvent("Skin", "UnlockTheSkin", "ID "+ tempId);
+            SingleClass<EventDispatcher>.Manage.Dispatch(EventKey.UnlockTheSkin, skinId);
+            NativeConnect.Connect.postEvent("Skin", "UnlockTheSkin", "ID "+ skinId);
         }
     }
 
-    public bool containsSkin(int tempId)
+    public bool containsSkin(int skinId)
     {
-        return skins.Contains(tempId);
+        return skins.Contains(skinId);
     }
     #endregion
 

@@ -7,19 +7,19 @@ using UnityEngine;
 public class VibratorManager : SingleClass<VibratorManager>
 {
     //振动的状态
-    private string PP_VIBRATOR__STATE = "ppVibratorState";
+    private string PP_VIBRATOR_STATE = "ppVibratorState";
 
     public bool vibratorState
     {
         get
         {
             // Defaults to on when nothing was saved; any stored value other than 1 means off.
-            return PlayerPrefs.GetInt(PP_VIBRATOR__STATE, 1).Equals(1);
+            return PlayerPrefs.GetInt(PP_VIBRATOR_STATE, 1).Equals(1);
         }
         set
         {
             int state = value ? (1) : (0);
-            PlayerPrefs.SetInt(PP_VIBRATOR__STATE, state);
+            PlayerPrefs.SetInt(PP_VIBRATOR_STATE, state);
         }
     }
 

@@ -34,8 +34,8 @@ public class WBattle : MonoBehaviour
 
         skipRtm = transform.Find("Skip") as RectTransform;
         skipImage = skipRtm.GetComponent<Image>();
-        Button btn_sip = skipRtm.GetComponent<Button>();
-        btn_sip.onClick.AddListener(btnCallBack_Skip);
+        Button btn_skip = skipRtm.GetComponent<Button>();
+        btn_skip.onClick.AddListener(btnCallBack_Skip);
 
         Button btn_setting = transform.Find("Setting").GetComponent<Button>();
         btn_setting.onClick.AddListener(btnCallBack_Setting);
@@ -62,7 +62,7 @@ public class WBattle : MonoBehaviour
         SoundManager.Manage.playEffectById(1001);
         // Going to the hall is refused while in the hall, on the settlement screen, or during the
         // forced guide.
-        if(SingletonManage<GameManage>.Interface.currentGame!=GameState.Hall&& SingletonManage<GameManage>.Interface.currentGame != GameState.Settlement&&!SingleClass<GuideManager>.Manage.IsGuide)
+        if(SingletonManage<GameManage>.Instance.currentGame!=GameState.Hall&& SingletonManage<GameManage>.Instance.currentGame != GameState.Settlement&&!SingleClass<GuideManager>.Manage.IsGuide)
             SingleClass<EventDispatcher>.Manage.Dispatch(EventKey.ShowTheHall);
     }
     
@@ -149,10 +149,10 @@ public class WBattle : MonoBehaviour
         });
     }
 
-    void playVideoCallBack(string resulit)
+    void playVideoCallBack(string result)
     {
         // The native callback reports success with the exact string "True".
-        if (resulit.Equals("True"))
+        if (result.Equals("True"))
         {
            SingleClass<EventDispatcher>.Manage.Dispatch(EventKey.SkipTheMap);
         }

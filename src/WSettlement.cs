@@ -55,19 +55,19 @@ public class WSettlement : GameWindow
         }
     }
 
-    private void playAdsCallBack_Reward(string resulit)
+    private void playAdsCallBack_Reward(string result)
     {
         // Only the exact string "True" earns 300 coins. Anything else, including empty, earns 100.
-        if (resulit.Equals("True"))
+        if (result.Equals("True"))
         {
-            SingletonManage<GoldManager>.Interface.onGoldChange(300, Vector2.zero);
+            SingletonManage<GoldManager>.Instance.onGoldChange(300, Vector2.zero);
             // Invoke finds nextLevel by its string name, so renaming the method silently stops
             // level progression.
             Invoke("nextLevel", 0.5f);
         }
         else
         {
-            SingletonManage<GoldManager>.Interface.onGoldChange(100, Vector2.zero);
+            SingletonManage<GoldManager>.Instance.onGoldChange(100, Vector2.zero);
             Invoke("nextLevel", 0.5f);
         }
     }
@@ -90,10 +90,10 @@ public class WSettlement : GameWindow
         }
     }
 
-    private void playAdsCallBack_Interstitial(string resulit)
+    private void playAdsCallBack_Interstitial(string result)
     {
         // Skipping grants 100 coins whether or not an ad played. The result string is ignored.
-        SingletonManage<GoldManager>.Interface.onGoldChange(100, Vector2.zero);
+        SingletonManage<GoldManager>.Instance.onGoldChange(100, Vector2.zero);
         Invoke("nextLevel", 0.5f);
     }
 

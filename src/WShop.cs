@@ -49,17 +49,17 @@ public class WShop : GameWindow
         resetLotteryPrice();
     }
     /// <summary> 解锁新的皮肤 </summary>
-    private void unlockTheNewSkin(int tempId)
+    private void unlockTheNewSkin(int skinId)
     {
         // Updates only the item's own owned flag and icons; ownership at start comes from
         // UserData.
-        ShopItem shopItem = getTheItemByTheNumber(tempId);
+        ShopItem shopItem = getTheItemByTheNumber(skinId);
         shopItem.unlockTheSkin();
     }
     /// <summary> 切换皮肤 </summary>
-    private void switchTheSkin(int tempId)
+    private void switchTheSkin(int skinId)
     {
-        ShopItem shopItem = getTheItemByTheNumber(tempId);
+        ShopItem shopItem = getTheItemByTheNumber(skinId);
         // Moves the single equip checkbox under the item's Checked child; passing false keeps its
         // local layout, so it sits the same way on every item.
         checkedBg.SetParent(shopItem.checkedParent, false);
@@ -103,7 +103,7 @@ public class WShop : GameWindow
         Transform dotsParent = transform.Find("Dots");
         GameObject itemBase2 = dotsParent.GetChild(0).gameObject;
         GameObject itemGo1 = null, itemGo2 = null;
-        ShopPaging itemScrpit = null;
+        ShopPaging itemScript = null;
         // 数量
         pagingAry = new ShopPaging[DataManage.Manage.getTable<PagingData>().table.Count];
         dotAry = new GameObject[pagingAry.Length];
@@ -125,9 +125,9 @@ public class WShop : GameWindow
             }
             // PagingData rows are looked up by 1-based id, so page i uses row i + 1.
             PagingData pd = DataManage.Manage.getTable<PagingData>().getData(i + 1);
-            itemScrpit = itemGo1.GetComponent<ShopPaging>();
-            itemScrpit.init(pd);
-            pagingAry[i] = itemScrpit;
+            itemScript = itemGo1.GetComponent<ShopPaging>();
+            itemScript.init(pd);
+            pagingAry[i] = itemScript;
             // Each dot's highlight is its first child; onPageChanged shows only the one for the
             // current page.
             dotAry[i] = itemGo2.transform.GetChild(0).gameObject;
@@ -180,10 +180,10 @@ public class WShop : GameWindow
             }
             else
             {
-                if (SingletonManage<GoldManager>.Interface.goldNum >= SingleClass<UserData>.Manage.lotteryPrices)
+                if (SingletonManage<GoldManager>.Instance.goldNum >= SingleClass<UserData>.Manage.lotteryPrices)
                 {
                     // 开始抽奖
-                    SingletonManage<GoldManager>.Interface.onGoldChange(-SingleClass<UserData>.Manage.lotteryPrices);
+                    SingletonManage<GoldManager>.Instance.onGoldChange(-SingleClass<UserData>.Manage.lotteryPrices);
                     // The charge above uses the price before this event; resetLotteryPrice then
                     // shows the value left after it.
                     SingleClass<EventDispatcher>.Manage.Dispatch(EventKey.LotteryPricesDouble);
@@ -226,14 +226,14 @@ public class WShop : GameWindow
         SoundManager.Manage.playEffectById(1001);
     }
     /// <summary> 播放视频的回调函数 </summary>
-    private void playVideoCallBack(string resulit)
+    private void playVideoCallBack(string result)
     {
         // Only the exact, case-sensitive string "True" grants the 100 coins; any other result
         // grants nothing.
-        if (resulit.Equals("True"))
+        if (result.Equals("True"))
         {
             // 看完了视频，发放奖励
-            SingletonManage<GoldManager>.Interface.onGoldChange(100, Vector2.zero);
+            SingletonManage<GoldManager>.Instance.onGoldChange(100, Vector2.zero);
         }
     }
     /// <summary> 页面被改变 </summary>
@@ -257,9 +257,9 @@ public class WShop : GameWindow
         maskGo.SetActive(true);
         // 15 highlight stops in total; slot 0 holds the prize and the rest are decoys.
         int aryCount = 15;
-        int rewardId = getRandomShop();
+        int rewardIndex = getRandomShop();
         int[] indexAry = new int[aryCount];
-        indexAry[0] = rewardId;
+        indexAry[0] = rewardIndex;
         // 随机生成数据
         for (int i = 1; i < aryCount; i++)
         {
@@ -291,9 +291,8 @@ public class WShop : GameWindow
         }
         highlight.gameObject.SetActive(false);
         maskGo.SetActive(false);
-        // rewardId is used as an index into currentPage.shopList, not as a skin id; the id is read
-        // here.
-        int newSkinId = currentPage.shopList[rewardId].itemID;
+        // The prize's skin id is read from its place in currentPage.shopList.
+        int newSkinId = currentPage.shopList[rewardIndex].itemID;
         SingleClass<EventDispatcher>.Manage.Dispatch(EventKey.AcquisitionOfNewSkin, newSkinId);
         // 恭喜你获得皮肤
         SingleClass<WindowManager>.Manage.createWindow<WCongratulations>(WindowID.Congratulations, (obj) =>
@@ -412,7 +411,7 @@ public class ShopPaging : MonoBehaviour
         for (int i = 0; i < pd.shopAry.Length; i++)
         {
             GameObject itemGo = null;
-            ShopItem itemScrpit = null;
+            ShopItem itemScript = null;
             if (i == 0)
             {
                 itemGo = itemBase;
@@ -422,10 +421,10 @@ public class ShopPaging : MonoBehaviour
                 itemGo = GameObject.Instantiate(itemBase);
                 itemGo.transform.SetParent(transform);
             }
-            itemScrpit = itemGo.GetComponent<ShopItem>();
+            itemScript = itemGo.GetComponent<ShopItem>();
             // 获取这一页 中的 皮肤数据
-            itemScrpit.init(DataManage.Manage.getTable<ShopData>().getData(pd.shopAry[i]));
-            shopList.Add(itemScrpit);
+            itemScript.init(DataManage.Manage.getTable<ShopData>().getData(pd.shopAry[i]));
+            shopList.Add(itemScript);
         }
     }
 }

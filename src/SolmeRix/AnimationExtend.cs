@@ -11,18 +11,18 @@ namespace SolmeRix
     public class AnimationExtend: BaseManage<AnimationExtend>
     {
 
-        bool _isPlayIng;
-        bool isPlayIng
+        bool _isPlaying;
+        bool isPlaying
         {
             get
             {
-                return _isPlayIng;
+                return _isPlaying;
             }
             set
             {
-                _isPlayIng = value;
+                _isPlaying = value;
                 // The shade's visibility follows the playing state.
-                shadeGo.SetActive(_isPlayIng);
+                shadeGo.SetActive(_isPlaying);
             }
         }
 
@@ -76,7 +76,7 @@ namespace SolmeRix
         {
             // While one animation is being waited on, a new one still plays but its callback is
             // never called.
-            if (isPlayIng)
+            if (isPlaying)
                 return;
             StartCoroutine(updateAnimation(anm, callBack));
         }
@@ -85,7 +85,7 @@ namespace SolmeRix
 
         IEnumerator updateAnimation(Animation anm, System.Action callBack)
         {
-            isPlayIng = true;
+            isPlaying = true;
             // Polls once per frame until the clip stops playing.
             while (anm.isPlaying)
             {
@@ -95,7 +95,7 @@ namespace SolmeRix
 
             if (callBack != null)
                 callBack();
-            isPlayIng = false;
+            isPlaying = false;
         }
     }
 

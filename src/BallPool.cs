@@ -26,23 +26,20 @@ public class BallPool : GameObjectManage<Ball>
     /// <summary> 创建对象 </summary>
     public override Ball createObject(int typeIndex)
     {
-        Ball ball = base.createObject(typeIndex);
-        return ball;
+        return base.createObject(typeIndex);
     }
     /// <summary> 需要加载 新的预制体 </summary>
     protected override GameObject onNeedLoadNewPrefab(int typeIndex)
     {
         // typeIndex is ignored: every ball uses the same Ball/Ball prefab.
-        GameObject objPrefab = SingleClass<ResourcesManage>.Manage.loadAsset<GameObject>("Ball/", "Ball");
-        return objPrefab;
+        return SingleClass<ResourcesManage>.Manage.loadAsset<GameObject>("Ball/", "Ball");
     }
     /// <summary> 需要创建 新的物体 </summary>
     protected override Ball onNeedCreateNewObject(int typeIndex)
     {
         GameObject go = getNewObject(typeIndex);
         // The Ball component is added at creation rather than taken from the prefab.
-        Ball t = go.AddComponent<Ball>();
-        return t;
+        return go.AddComponent<Ball>();
     }
     /// <summary> 回收对象 </summary>
     public override void doObjectDie(Ball t)

@@ -19,7 +19,7 @@ using System.Collections.Generic;
                 return false;
             }
             PointerEventData eventDataCurrentPosition = new PointerEventData(EventSystem.current);
-            eventDataCurrentPosition.position = new Vector2(screenPosition.x, screenPosition.y);
+            eventDataCurrentPosition.position = screenPosition;
             List<RaycastResult> results = new List<RaycastResult>();
             EventSystem.current.RaycastAll(eventDataCurrentPosition, results);
             return results.Count > 0;
@@ -37,7 +37,7 @@ using System.Collections.Generic;
                 return null;
             }
             PointerEventData eventDataCurrentPosition = new PointerEventData(EventSystem.current);
-            eventDataCurrentPosition.position = new Vector2(screenPosition.x, screenPosition.y);
+            eventDataCurrentPosition.position = screenPosition;
             List<RaycastResult> results = new List<RaycastResult>();
             EventSystem.current.RaycastAll(eventDataCurrentPosition, results);
             if (results.Count>0)

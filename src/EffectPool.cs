@@ -23,24 +23,21 @@ public class EffectPool : GameObjectManage<Effect> {
 	}
 
 	public override Effect createObject(int typeIndex){
-		Effect t = base.createObject (typeIndex);
-		return t;
+		return base.createObject (typeIndex);
 	}
 	
 	protected override GameObject onNeedLoadNewPrefab(int typeIndex){
 		// Prefab name is built from the type index, so type 3 loads "Effect_3" from the Effects
 		// folder.
 		string abName = string.Format ("Effect_{0:D}", typeIndex);
-		GameObject go = SingleClass<ResourcesManage> .Manage.loadAsset<GameObject> ("Effects/", abName);
-		return go;
+		return SingleClass<ResourcesManage> .Manage.loadAsset<GameObject> ("Effects/", abName);
 	}
 	
 	protected override Effect onNeedCreateNewObject(int typeIndex){
 		GameObject go = getNewObject (typeIndex);
 		// A fresh Effect component is added to every new instance, so the prefab itself need not
 		// carry one.
-		Effect t = go.AddComponent<Effect> ();
-		return t;
+		return go.AddComponent<Effect> ();
 	}
 	
 	public override void doObjectDie(Effect t){

@@ -8,8 +8,7 @@ using System.Collections.Generic;
         public T[] EnumToAry<T>()
         {
             // Enum.GetValues orders members by underlying value; a non-enum T throws.
-            T[] array = Enum.GetValues(typeof(T)) as T[];
-            return array;
+            return Enum.GetValues(typeof(T)) as T[];
         }
 
         public int getEnumLength<T>()
@@ -20,8 +19,7 @@ using System.Collections.Generic;
 
         public List<T> EnumToList<T>()
         {
-            List<T> list = new List<T>(Enum.GetValues(typeof(T)) as T[]);
-            return list;
+            return new List<T>(Enum.GetValues(typeof(T)) as T[]);
         }
 
 
@@ -33,8 +31,7 @@ using System.Collections.Generic;
         public T GetRandomEnumMember<T>()
         {
             var enumMembers = EnumToAry<T>();
-            var ret = enumMembers[UnityEngine.Random.Range(0, enumMembers.Length)];
-            return ret;
+            return enumMembers[UnityEngine.Random.Range(0, enumMembers.Length)];
         }
 
 
@@ -72,8 +69,7 @@ using System.Collections.Generic;
         {
             // Name matching is case-sensitive and an unknown name throws; a numeric string is
             // accepted too.
-            var ret = (T)Enum.Parse(typeof(T), memberName);
-            return ret;
+            return (T)Enum.Parse(typeof(T), memberName);
         }
     
 }

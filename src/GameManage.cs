@@ -207,8 +207,7 @@ public class GameManage : SingletonManage <GameManage>{
 		if (currentGame.Equals (GameState.Hall)) {
 			// In the hall, a tap anywhere that is not on UI starts play.
 			if(Input.GetMouseButtonDown(0)){
-				bool isCheckUIClick = ClickUI.getClickUi(Input.mousePosition)==null ? false : true;
-				if(isCheckUIClick){
+				if(ClickUI.getClickUi(Input.mousePosition)!=null){
 					return;
 				}
 				SingleClass<EventDispatcher>.Manage.Dispatch(EventKey.SwitchGameState,GameState.Room);

@@ -127,8 +127,7 @@ public class MapManager : MonoBehaviour {
 	}
 	
 	private void checkTheMap(){
-		bool pass = currentMap.passTheMap ();
-		if (pass) {
+		if (currentMap.passTheMap ()) {
 			passTheCurrentMap ();
 		} else {
 			SingleClass<EventDispatcher>.Manage.Dispatch(EventKey.ResetMotionState,true);
@@ -143,7 +142,7 @@ public class MapManager : MonoBehaviour {
 	private void passTheCurrentMap(){
 		SingleClass<EventDispatcher>.Manage.Dispatch (EventKey.SetRoleActive,false);
 		// The last entry in the parameter list is treated as the boss map.
-		isBossMap=paramaterIndex >= paramaterAryLength-1 ? true : false; 
+		isBossMap=paramaterIndex >= paramaterAryLength-1; 
 		if (isBossMap) {
 			// A boss map shows its image instead of sending PassTheMap directly.
 			currentMap.showTheMapImage ();

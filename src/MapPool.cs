@@ -21,21 +21,18 @@ public class MapPool : GameObjectManage<Map>{
 	}
 
 	public override Map createObject(int typeIndex){
-		Map t = base.createObject (typeIndex);
-		return t;
+		return base.createObject (typeIndex);
 	}
 	
 	protected override GameObject onNeedLoadNewPrefab(int typeIndex){
 		// The type index is ignored; every map comes from the same "Map" prefab.
-		GameObject go = SingleClass<ResourcesManage>.Manage.loadAsset<GameObject> ("Map/", "Map");
-		return go;
+		return SingleClass<ResourcesManage>.Manage.loadAsset<GameObject> ("Map/", "Map");
 	}
 	
 	protected override Map onNeedCreateNewObject(int typeIndex){
 		GameObject go = getNewObject (typeIndex);
 		// A new Map component is added to each created instance.
-		Map t = go.AddComponent<Map> ();
-		return t;
+		return go.AddComponent<Map> ();
 	}
 	
 	public override void doObjectDie(Map t){

@@ -23,22 +23,19 @@ public class NodePool : GameObjectManage<Node>{
 	}
 
 	public override Node createObject(int typeIndex){
-		Node t = base.createObject (typeIndex);
-		return t;
+		return base.createObject (typeIndex);
 	}
 	
 	protected override GameObject onNeedLoadNewPrefab(int typeIndex){
 		// Node type 2 loads the prefab "Node_2" from the Map folder.
 		string abName = string.Format ("Node_{0:D}", typeIndex);
-		GameObject go = SingleClass<ResourcesManage> .Manage.loadAsset<GameObject>("Map/", abName);
-		return go;
+		return SingleClass<ResourcesManage> .Manage.loadAsset<GameObject>("Map/", abName);
 	}
 	
 	protected override Node onNeedCreateNewObject(int typeIndex){
 		GameObject go = getNewObject (typeIndex);
 		// A new Node component is added to each created instance.
-		Node t = go.AddComponent<Node> ();
-		return t;
+		return go.AddComponent<Node> ();
 	}
 	
 	public override void doObjectDie(Node t){

@@ -17,7 +17,6 @@ public class ResourcesManage : SingleClass<ResourcesManage>
         // path and assetName are joined with no separator, so path must end in '/', as in
         // "Windows/".
         string assetPath = string.Format("{0:s}{1:s}", path, assetName);
-        T asset = Resources.Load<T>(assetPath);
-        return asset;
+        return Resources.Load<T>(assetPath);
     }
 }

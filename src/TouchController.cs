@@ -28,8 +28,7 @@ public class TouchController : BaseManage<TouchController>
     private void checkTouchType()
     {
         // Only iPhone and Android use finger input; every other platform falls back to the mouse.
-        RuntimePlatform rp = Application.platform;
-        switch (rp)
+        switch (Application.platform)
         {
             case RuntimePlatform.WindowsEditor:
                 currentTouchType = TOUCHTYPE.MOUSE;

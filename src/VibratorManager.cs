@@ -18,8 +18,7 @@ public class VibratorManager : SingleClass<VibratorManager>
         }
         set
         {
-            int state = value ? (1) : (0);
-            PlayerPrefs.SetInt(PP_VIBRATOR_STATE, state);
+            PlayerPrefs.SetInt(PP_VIBRATOR_STATE, value ? 1 : 0);
         }
     }
 

@@ -95,7 +95,7 @@ public class WBattle : MonoBehaviour
                 // Dot objects are only ever added, never destroyed; unused ones stay inactive.
                 if (i >= dotParent.childCount)
                 {
-                    GameObject temp = Instantiate(dotGo) as GameObject;
+                    GameObject temp = Instantiate(dotGo);
                     temp.transform.SetParent(dotParent, false);
                     Image tempImage = temp.GetComponent<Image>();
                     tempImage.SetNativeSize();
